@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+
+public class shopPanel : MonoBehaviour {
+
+    private Transform btn1;
+    private Transform btn2;
+    private Transform btn3;
+    private Transform close_btn1;
+    private Transform root;
+    private Text priceText1, priceText2, priceText3, detil1, detil2, detil3;
+
+    private string appl;
+    private bool isClick;
+    void Awake() {
+        btn1 = this.transform.Find("root/gold_btn");
+        btn2 = this.transform.Find("root/meigui1");
+        btn3 = this.transform.Find("root/meigui999");
+        root = this.transform.Find("root");
+        root.DOScale(new Vector3(1, 1, 1), 0.4f).SetEase(Ease.OutBack);
+        close_btn1 = this.transform.Find("root/close");
+
+
+        priceText1 = btn1.Find("Text").GetComponent<Text>();
+        priceText2 = btn2.Find("Text").GetComponent<Text>();
+        priceText3 = btn3.Find("Text").GetComponent<Text>();
+
+        detil1 = this.transform.Find("root/detil1").GetComponent<Text>();
+        detil2 = this.transform.Find("root/detil2").GetComponent<Text>();
+        detil3 = this.transform.Find("root/detil3").GetComponent<Text>();
+
+
+        EventInterface.AddOnEvent(btn1.gameObject, this.gameObject, "onClick", "onClick");
+        EventInterface.AddOnEvent(btn2.gameObject, this.gameObject, "onClick", "onClick");
+        EventInterface.AddOnEvent(btn3.gameObject, this.gameObject, "onClick", "onClick");
+        EventInterface.AddOnEvent(close_btn1.gameObject, this.gameObject, "onClick", "onClick");
+
+
+
+        string appl1 = string.Empty;
+        string appl2 = string.Empty;
+        string appl3 = string.Empty;
+
+        priceText1.text = appl1;
+        priceText2.text = appl2;
+        priceText3.text = appl3;
+
+
+
+        detil1.text = otherInfo.getInfo(2);
+        detil2.text = otherInfo.getInfo(3);
+        detil3.text = otherInfo.getInfo(4);
+
+    }
+
+    public void onClick(GameObject go) {
+        if (isClick) {
+            return;
+        }
+        Transform tr = go.transform;
+        audioManager.GetInstance().PlaySoundEffect("music/btnCommon"); ;
+        
+        isClick = true;
+    }
+
+    // Update is called once per frame
+    void Update() {
+
+    }
+}
