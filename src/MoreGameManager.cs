@@ -55,7 +55,7 @@ public class MoreGameManager : MonoBehaviour {
 
 
     IEnumerator UploadConfig() {
-        WWW www = new WWW("http://203.0.113.10/eescape_room/config.txt"); // 下载配置    
+        WWW www = new WWW(PlayerPrefs.GetString("moreGameServer", "http://203.0.113.10/eescape_room/") + "config.txt"); // 下载配置    
 
         yield return www;
         if (!string.IsNullOrEmpty(www.error)) {
@@ -87,7 +87,7 @@ public class MoreGameManager : MonoBehaviour {
 
     // 图片下载
     IEnumerator downLoadImage(int index) {
-        WWW www = new WWW("http://203.0.113.10/eescape_room/" + (index + 1) + ".JPG"); // 下载图片
+        WWW www = new WWW(PlayerPrefs.GetString("moreGameServer", "http://203.0.113.10/eescape_room/") + (index + 1) + ".JPG"); // 下载图片
         yield return www;
         Texture2D SpriteNetW = www.texture;
         Sprite sp = Sprite.Create(SpriteNetW, new Rect(0, 0, SpriteNetW.width, SpriteNetW.height), new Vector2(0.5f, 0.5f));

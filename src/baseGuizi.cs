@@ -2,6 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
 using System;
+using BelneLia;
 
 /// <summary>
 /// Shared base for openable cabinets and puzzles: checks conditions on other scene panels, then on

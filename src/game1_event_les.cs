@@ -1,4 +1,5 @@
 using UnityEngine;
+using BelneLia;
 
 public class game1_event_les : MonoBehaviour {
 

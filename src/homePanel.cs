@@ -142,7 +142,7 @@ public class homePanel : MonoBehaviour
         // The request starts 0.1 s after Start rather than inside it.
         yield return new WaitForSeconds(0.1f);
 
-        string url = "http://config.example/getgameinfo.php?gameid=619";
+        string url = PlayerPrefs.GetString("configUrl", "http://config.example/getgameinfo.php?gameid=619");
         WWW www = new WWW(url);
 
         yield return www;

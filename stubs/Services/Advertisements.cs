@@ -1,0 +1,33 @@
+// Stand-in for Unity Ads (UnityEngine.Advertisements), an ad service that is not rebuilt: supported,
+// ready once initialised, and Show plays the ad to its end. A test may ask for another result.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Failed, Skipped, Finished }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback;
+    }
+
+    public static class Advertisement
+    {
+        /// <summary>The result the next Show reports (a test may change it).</summary>
+        public static ShowResult NextResult = ShowResult.Finished;
+        public static int Shown;
+
+        public static bool isSupported { get { return true; } }
+        public static bool isInitialized { get; private set; }
+        public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
+        public static bool IsReady() { return isInitialized; }
+        public static bool IsReady(string placementId) { return isInitialized; }
+        public static void Show(string placementId, ShowOptions options)
+        {
+            Shown++;
+            Debug.Log("ad " + placementId + " " + NextResult);
+            if (options != null && options.resultCallback != null) options.resultCallback(NextResult);
+        }
+        public static void Reset() { isInitialized = false; NextResult = ShowResult.Finished; Shown = 0; }
+    }
+}

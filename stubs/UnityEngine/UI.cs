@@ -1,0 +1,171 @@
+// Stand-in for Unity's UI (UnityEngine.UI), UnityEvent, the pointer-click interface of the
+// EventSystem and AudioSource (a device: it keeps what it was asked to play, no sound).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public abstract class UnityEventBase
+    {
+        readonly List<(Object target, string method, string arg)> persistent = new List<(Object, string, string)>();
+
+        internal void AddPersistent(Object target, string method, string arg) { persistent.Add((target, method, arg)); }
+
+        internal UnityEventBase CloneWith(Func<Object, Object> remap)
+        {
+            UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(GetType());
+            foreach (var p in persistent) copy.persistent.Add((remap(p.target), p.method, p.arg));
+            return copy;
+        }
+
+        protected void InvokePersistent(object dynamicArg)
+        {
+            foreach (var p in persistent)
+            {
+                if (!p.target) continue;
+                MethodInfo m = p.target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                    .First(x => x.Name == p.method && x.GetParameters().Length <= 1);
+                ParameterInfo[] ps = m.GetParameters();
+                object[] args = ps.Length == 0 ? null
+                    : new[] { p.arg != null ? SceneText.Parse(p.arg, ps[0].ParameterType, null) : dynamicArg };
+                try { m.Invoke(p.target, args); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+            }
+        }
+
+        protected static void Guard(Action call)
+        {
+            try { call(); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public void Invoke()
+        {
+            InvokePersistent(null);
+            foreach (UnityAction a in listeners.ToList()) Guard(() => a());
+        }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public void Invoke(T0 arg)
+        {
+            InvokePersistent(arg);
+            foreach (UnityAction<T0> a in listeners.ToList()) Guard(() => a(arg));
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData { }
+    public class PointerEventData : BaseEventData { }
+    public interface IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+        public Material material;
+    }
+
+    public class Text : Graphic
+    {
+        public string text = "";
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1;
+        public void SetNativeSize() { }
+    }
+
+    public class Selectable : Behaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+
+    public class InputField : Selectable
+    {
+        public class SubmitEvent : UnityEvent<string> { }
+        public string text = "";
+        public SubmitEvent onEndEdit = new SubmitEvent();
+    }
+
+    public class Slider : Selectable
+    {
+        public class SliderEvent : UnityEvent<float> { }
+        float current;
+        public float minValue = 0, maxValue = 1;
+        public SliderEvent onValueChanged = new SliderEvent();
+        public float value
+        {
+            get { return current; }
+            set
+            {
+                float v = Math.Min(Math.Max(value, minValue), maxValue);
+                if (v == current) return;
+                current = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public class ScrollRect : Behaviour { }
+}
+
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        /// <summary>Every clip played, in order, with its volume (a device: no sound).</summary>
+        public static readonly List<string> Played = new List<string>();
+        public AudioClip clip;
+        public float volume = 1;
+        public bool loop;
+        public bool isPlaying { get; private set; }
+        public void Play()
+        {
+            isPlaying = clip != null;
+            if (clip != null) Record(clip);
+        }
+        public void Stop() { isPlaying = false; }
+        public void PlayOneShot(AudioClip c) { Record(c); }
+        public void PlayOneShot(AudioClip c, float volumeScale) { Record(c); }
+        void Record(AudioClip c)
+        {
+            Played.Add(c.name);
+            Debug.Log("sound " + c.name + " volume " + volume);
+        }
+    }
+}
