@@ -19,7 +19,7 @@ public class GameInfoDataManager : MonoBehaviour
 	/// returns without writing, yet the Get methods and the delete and use methods still touch
 	/// PlayerPrefs.
 	/// </summary>
-	public bool isSave = false;
+	public bool isSave = true;
 
 	public GameInfoDataManager()
 	{

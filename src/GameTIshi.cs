@@ -41,25 +41,25 @@ public class GameTIshi: MonoBehaviour
             nowContury = "美国";
         }
 
-        if (!langhuageDire.ContainsKey(string.Empty+gameID))
-        {
-            print("当前EXCEl里没有该游戏提示，请添加GameID--"+gameID);
-            return string.Empty; 
-        }
-
-        if (!langhuageDire[string.Empty + gameID].ContainsKey(nowContury))
+        if (!langhuageDire.ContainsKey(nowContury))
         {
             print("当前EXCEl里没有该国家提示，请添加Contury--"+ nowContury);
             return string.Empty;
         }
 
-        return langhuageDire[string.Empty+gameID][nowContury]; ;
+        if (!langhuageDire[nowContury].ContainsKey(string.Empty + gameID))
+        {
+            print("当前EXCEl里没有该游戏提示，请添加GameID--"+gameID);
+            return string.Empty; 
+        }
+
+        return langhuageDire[nowContury][string.Empty+gameID]; ;
     }
 
     //langhuageDire存放语言表每个游戏的提示
-    //langhuageDire的Key为GameId
-    //Value为每个游戏里的map表
-    //  Map表Key为国家，Value为提示文字
+    //langhuageDire的Key为国家
+    //Value为每个国家的map表
+    //  Map表Key为GameId，Value为提示文字
     public static Dictionary<string, Dictionary<string, string>> langhuageDire = new Dictionary<string, Dictionary<string, string>>();
 
     void newRead()

@@ -41,19 +41,18 @@ public class otherInfo : MonoBehaviour
             ss = "USA";
         }
 
-        // The outer key is looked up by game id and the inner one by country, while newRead stores
-        // country first and id second. Lookups only succeed when the two layouts agree.
-        if (!langhuageDire.ContainsKey(string.Empty + gameID))
-        {
-            print("当前EXCEl里没有该游戏提示，请添加GameID--" + gameID);
-            return string.Empty;
-        }
-        if (!langhuageDire[string.Empty + gameID].ContainsKey(ss))
+        // newRead stores country first and id second, so the lookup goes in that order.
+        if (!langhuageDire.ContainsKey(ss))
         {
             print("当前EXCEl里没有该国家提示，请添加Contury--" + ss);
             return string.Empty;
         }
-        return langhuageDire[string.Empty + gameID][ss];
+        if (!langhuageDire[ss].ContainsKey(string.Empty + gameID))
+        {
+            print("当前EXCEl里没有该游戏提示，请添加GameID--" + gameID);
+            return string.Empty;
+        }
+        return langhuageDire[ss][string.Empty + gameID];
     }
     void newRead()
     {

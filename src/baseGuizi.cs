@@ -495,9 +495,8 @@ public class baseGuizi : MonoBehaviour
         {
             if (CallObj != null && CallObj.GetComponent<scenePanel_common>() != null)
             {
-                // Passes Overed_Dont_Open_guizi, not the occluder name, to the scene.
-                CallObj.GetComponent<scenePanel_common>().changeDontOpenGuizi(Overed_Dont_Open_guizi);
-                GameInfoDataManager.GetInstance().addDontCanOpenName(需要隐藏的遮挡物);
+                CallObj.GetComponent<scenePanel_common>().heidShowOBJ(需要隐藏的遮挡物);
+                GameInfoDataManager.GetInstance().addAllShowOBJName(需要隐藏的遮挡物);
             }else
                 print("需要隐藏的遮挡物---CallObj 为空 或 调用的物体不是主场景！！");
         }

@@ -81,7 +81,6 @@ public class gameSceneManager : MonoBehaviour
     public void getItem(string name)
     {
         audioManager.GetInstance().PlaySoundEffect("music/getItem");
-        itemList.Add(name);
         uiManager.instance.addItem(name);
     }
     /// <summary>
@@ -90,7 +89,6 @@ public class gameSceneManager : MonoBehaviour
     public void getItem(string name, bool noSound)
     {
 
-        itemList.Add(name);
         uiManager.instance.addItem(name);
     }
 

@@ -70,6 +70,8 @@ public class homePanel : MonoBehaviour
         EventInterface.AddOnEvent(about_btn.gameObject, base.gameObject, "Click", "onClick");// 关于
 
         StartCoroutine(UploadConfig());
+        MoreGameManager.GetInstance().DownLoadConfig(callbc);
+        upDataGold();
 
         PurchaseManager.GetInstance();
         // Handles a store that finished initializing before this panel started.

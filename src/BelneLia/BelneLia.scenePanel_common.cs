@@ -303,7 +303,7 @@ namespace BelneLia{
         //Item被使用
         public void ChangeValueToFlase(int index)
         {
-            GameInfoDataManager.GetInstance().SaveDataByKey("L" + GameManager.cur_level + "_OverGuiZi" + index, 1, "int");
+            GameInfoDataManager.GetInstance().SaveDataByKey("L" + GameManager.cur_level + "_OverGuiZi" + index, 0, "int");
             // Reflection on "isOver" + index. An index with no matching field, such as 0 or 22,
             // makes GetField return null and SetValue throw.
             GetType().GetField("isOver" + index).SetValue(this, false);
@@ -563,7 +563,7 @@ namespace BelneLia{
         public void openDoor()
         {
             gameSceneManager.instance.lastPanel(true);
-            
+            GameManager.SetPassLevel(GameManager.cur_level);
             PanelManager.GetInstance().LoadOther("Prefabs/public/PJPanel", GameObject.Find("Canvas_scene/PanelRoot").transform);
             
             audioManager.GetInstance().PlaySoundEffect("music/openDoor");
@@ -607,23 +607,28 @@ namespace BelneLia{
 
         public void OverEvent2()
         {
+            GameInfoDataManager.GetInstance().SaveDataByKey("L" + GameManager.cur_level + "_OverEvent2", 1, "int");
             eventOver2 = true;
 
         }
         public void OverEvent1()
         {
+            GameInfoDataManager.GetInstance().SaveDataByKey("L" + GameManager.cur_level + "_OverEvent1", 1, "int");
             eventOver1 = true;
         }
         public void OverEvent3()
         {
+            GameInfoDataManager.GetInstance().SaveDataByKey("L" + GameManager.cur_level + "_OverEvent3", 1, "int");
             eventOver3 = true;
         }
         public void OverEvent4()
         {
+            GameInfoDataManager.GetInstance().SaveDataByKey("L" + GameManager.cur_level + "_OverEvent4", 1, "int");
             eventOver4 = true;
         }
         public void OverEvent5()
         {
+            GameInfoDataManager.GetInstance().SaveDataByKey("L" + GameManager.cur_level + "_OverEvent5", 1, "int");
             eventOver5 = true;
         }
         /// <summary>
