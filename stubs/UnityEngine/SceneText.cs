@@ -42,7 +42,7 @@ namespace UnityEngine
                 if (inactive) line = line.Substring(1);
                 string path = line, comps = "";
                 int colon = line.IndexOf(" : ");
-                if (colon >= 0) { path = line.Substring(0, colon).Trim(); comps = line.Substring(colon + 3); }
+                if (colon >= 0) { path = line.Substring(0, colon); comps = line.Substring(colon + 3); }
                 int slash = path.LastIndexOf('/');
                 GameObject go = new GameObject(slash < 0 ? path : path.Substring(slash + 1), true);
                 go.asset = asset;
@@ -105,7 +105,8 @@ namespace UnityEngine
                 string[] tm = parts[1].Split('.');
                 Type ct = FindType(tm[0]);
                 Object obj = ct == typeof(GameObject) ? callee : (Object)callee.GetComponent(ct);
-                ev.AddPersistent(obj, tm[1], parts.Length > 2 ? parts[2] : null);
+                string arg = parts.Length > 2 ? parts[2] : null;
+                ev.AddPersistent(obj, tm[1], arg != null && arg.StartsWith("@") ? byPath[arg.Substring(1)] : (object)arg);
                 return;
             }
             Set(target, tf[1], Parse(value, MemberType(target, tf[1]), byPath));

@@ -13,14 +13,15 @@ namespace UnityEngine.Events
 
     public abstract class UnityEventBase
     {
-        readonly List<(Object target, string method, string arg)> persistent = new List<(Object, string, string)>();
+        // a call bound in the inspector: its argument is a literal or an object of the scene
+        readonly List<(Object target, string method, object arg)> persistent = new List<(Object, string, object)>();
 
-        internal void AddPersistent(Object target, string method, string arg) { persistent.Add((target, method, arg)); }
+        internal void AddPersistent(Object target, string method, object arg) { persistent.Add((target, method, arg)); }
 
         internal UnityEventBase CloneWith(Func<Object, Object> remap)
         {
             UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(GetType());
-            foreach (var p in persistent) copy.persistent.Add((remap(p.target), p.method, p.arg));
+            foreach (var p in persistent) copy.persistent.Add((remap(p.target), p.method, p.arg is Object o ? remap(o) : p.arg));
             return copy;
         }
 
@@ -32,8 +33,14 @@ namespace UnityEngine.Events
                 MethodInfo m = p.target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
                     .First(x => x.Name == p.method && x.GetParameters().Length <= 1);
                 ParameterInfo[] ps = m.GetParameters();
-                object[] args = ps.Length == 0 ? null
-                    : new[] { p.arg != null ? SceneText.Parse(p.arg, ps[0].ParameterType, null) : dynamicArg };
+                object[] args = null;
+                if (ps.Length == 1)
+                {
+                    Type want = ps[0].ParameterType;
+                    args = new[] { p.arg is string text ? SceneText.Parse(text, want, null)
+                        : p.arg is GameObject go && want != typeof(GameObject) ? go.GetComponent(want)
+                        : p.arg ?? dynamicArg };
+                }
                 try { m.Invoke(p.target, args); }
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             }

@@ -41,12 +41,33 @@ public abstract class GameTest
     protected static GameObject Find(string path) { return GameObject.Find(path); }
     protected static string TextAt(string path) { return Find(path).GetComponent<Text>().text; }
 
-    /// <summary>The menu, then level N started from the level select (cur_level set, scene "game").</summary>
+    /// <summary>The menu, then the saved level started with the start button.</summary>
     protected static void StartLevel(int level)
     {
         PlayerPrefs.SetInt("curLevel", level);
         Start("home");
         Tap("Canvas_scene/root/start_btn");
         Wait(2);
+    }
+
+    /// <summary>Home through the HUD, then the level again through the start button.</summary>
+    protected static void ReEnter()
+    {
+        Tap(Hud + "mask/root/Button_home");
+        Wait(2);
+        Tap("Canvas_scene/root/start_btn");
+        Wait(2);
+    }
+
+    protected const string Hud = "Canvas_ui/Root/uiPanel/";
+    protected const string Panels = "Canvas_scene/PanelRoot/";
+    protected static BelneLia.scenePanel_common Scene1 { get { return Find(Panels + "scene1").GetComponent<BelneLia.scenePanel_common>(); } }
+
+    /// <summary>A level panel opened as the scene's hotspots open them, after its first frame.</summary>
+    protected static GameObject Panel(string name)
+    {
+        GameObject go = gameSceneManager.instance.showPanel(name);
+        Host.Frame();
+        return go;
     }
 }
