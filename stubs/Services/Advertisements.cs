@@ -25,8 +25,10 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             Shown++;
-            Debug.Log("ad " + placementId + " " + NextResult);
-            if (options != null && options.resultCallback != null) options.resultCallback(NextResult);
+            ShowResult result = NextResult;
+            Debug.Log("ad " + placementId + " " + result);
+            // the ad plays, then reports
+            if (options != null && options.resultCallback != null) Host.NextFrame(() => options.resultCallback(result));
         }
         public static void Reset() { isInitialized = false; NextResult = ShowResult.Finished; Shown = 0; }
     }

@@ -1,6 +1,6 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing), a billing service that is not rebuilt: the store
 // reports ready with the products the builder added (no price known) and every purchase answers
-// unpaid. Only a test's own call to ApproveNextPurchase lets the next purchase through.
+// unpaid, a frame later. Only a test's own call to ApproveNextPurchase lets the next purchase through.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -91,8 +91,12 @@ namespace UnityEngine.Purchasing
                 bool paid = approveNext;
                 approveNext = false;
                 Debug.Log("purchase " + productId + (paid ? " approved" : " unpaid"));
-                if (paid) listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = p });
-                else listener.OnPurchaseFailed(p, PurchaseFailureReason.PaymentDeclined);
+                // the store answers later, as a real one does
+                Host.NextFrame(() =>
+                {
+                    if (paid) listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = p });
+                    else listener.OnPurchaseFailed(p, PurchaseFailureReason.PaymentDeclined);
+                });
             }
         }
     }

@@ -20,6 +20,7 @@ namespace UnityEngine
         static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Action> tickers = new List<Action>();
+        static readonly List<Action> nextFrame = new List<Action>();
         static string pendingScene;
 
         /// <summary>Folders holding the scene files (name + ".txt").</summary>
@@ -27,12 +28,14 @@ namespace UnityEngine
         public static string CurrentScene { get; private set; }
         /// <summary>Raised after every frame (the DOTween stand-in hooks in here).</summary>
         public static void AddTicker(Action tick) { tickers.Add(tick); }
+        /// <summary>Runs once in the next frame (an outside service answering later).</summary>
+        public static void NextFrame(Action call) { nextFrame.Add(call); }
 
         /// <summary>Drops every object, coroutine and pending load: a fresh player.</summary>
         public static void Reset()
         {
             foreach (GameObject go in roots.ToList()) DestroyNow(go);
-            roots.Clear(); live.Clear(); pendingDestroy.Clear(); coroutines.Clear();
+            roots.Clear(); live.Clear(); pendingDestroy.Clear(); coroutines.Clear(); nextFrame.Clear();
             pendingScene = null; CurrentScene = null;
             Time.time = 0;
             Application.Reset();
@@ -70,6 +73,7 @@ namespace UnityEngine
             }
             foreach (Coroutine co in coroutines.ToList()) StepCoroutine(co);
             coroutines.RemoveAll(co => co.done);
+            foreach (Action call in nextFrame.ToList()) { nextFrame.Remove(call); call(); }
             foreach (Action tick in tickers.ToList()) tick();
             foreach (Object o in pendingDestroy.ToList()) DestroyNow(o);
             pendingDestroy.Clear();
