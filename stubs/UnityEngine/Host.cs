@@ -34,7 +34,9 @@ namespace UnityEngine
         /// <summary>Drops every object, coroutine and pending load: a fresh player.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in roots.ToList()) DestroyNow(go);
+            // an OnDestroy may make new objects: they go too
+            for (int i = 0; i < 5 && roots.Count > 0; i++)
+                foreach (GameObject go in roots.ToList()) DestroyNow(go);
             roots.Clear(); live.Clear(); pendingDestroy.Clear(); coroutines.Clear(); nextFrame.Clear();
             pendingScene = null; CurrentScene = null;
             Time.time = 0;
