@@ -139,7 +139,7 @@ namespace UnityEngine
         public static void Save(bool flush = true) { Save(); }
     }
 
-    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, French, German, Japanese, Korean, Russian, Unknown }
+    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, French, German, Italian, Japanese, Korean, Russian, Unknown }
     public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXEditor, OSXPlayer, Android, IPhonePlayer, WindowsEditor }
 
     public class AsyncOperation : YieldInstruction { }
