@@ -18,9 +18,7 @@ static class Program
             else Resources.Roots.Add(Path.GetFullPath(args[i]));
         }
         PlayerPrefs.FilePath = prefs;
-        // the two fixed server addresses point at this machine unless the prefs file names others
-        if (!PlayerPrefs.HasKey("configUrl")) PlayerPrefs.SetString("configUrl", "http://127.0.0.1:8619/getgameinfo.php?gameid=619");
-        if (!PlayerPrefs.HasKey("moreGameServer")) PlayerPrefs.SetString("moreGameServer", "http://127.0.0.1:8619/eescape_room/");
+        PointServersHere();
         Host.ScenesDir = Path.Combine(AppContext.BaseDirectory, "scenes");
         try
         {
@@ -33,6 +31,7 @@ static class Program
                 int space = line.IndexOf(' ');
                 string cmd = space < 0 ? line : line.Substring(0, space);
                 string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+                PointServersHere();
                 try
                 {
                     switch (cmd)
@@ -56,5 +55,15 @@ static class Program
         }
         catch (ApplicationQuitException) { }
         return 0;
+    }
+
+    /// <summary>
+    /// The two fixed server addresses point at this machine unless the prefs file names others
+    /// (again after the menu's reset wipes every key).
+    /// </summary>
+    static void PointServersHere()
+    {
+        if (!PlayerPrefs.HasKey("configUrl")) PlayerPrefs.SetString("configUrl", "http://127.0.0.1:8619/getgameinfo.php?gameid=619");
+        if (!PlayerPrefs.HasKey("moreGameServer")) PlayerPrefs.SetString("moreGameServer", "http://127.0.0.1:8619/eescape_room/");
     }
 }

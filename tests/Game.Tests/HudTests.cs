@@ -95,6 +95,20 @@ public class HudTests : GameTest
     }
 
     [Fact]
+    public void RateAndMoreGamesFromTheBarAndTheRatingPanel()
+    {
+        StartLevel(1);
+        Tap(Hud + "mask/root/Button_dianzan");
+        Tap(Hud + "mask/root2/more_game");
+        PanelManager.GetInstance().LoadOther("Prefabs/public/PJPanel", Find(Panels.TrimEnd('/')).transform);
+        Host.Frame();
+        Tap(Panels + "PJPanel/bg/goto");
+        Assert.Null(Find(Panels + "PJPanel"));
+        Assert.Equal(new[] { "market://details?id=com.rentador.machinemaze", "https://play.google.com/store/apps/developer?id=milanex",
+            "market://details?id=com.rentador.machinemaze" }, Application.OpenedUrls);
+    }
+
+    [Fact]
     public void InventoryOpensAndCloses()
     {
         StartLevel(1);
