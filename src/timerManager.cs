@@ -70,6 +70,7 @@ public class timerManager : MonoBehaviour
         }
     }
 }
+
 /// <summary>
 /// 定时器: one entry of timerManager.
 /// </summary>
