@@ -39,7 +39,6 @@ namespace UnityEngine
                 foreach (GameObject go in roots.ToList()) DestroyNow(go);
             roots.Clear(); live.Clear(); pendingDestroy.Clear(); coroutines.Clear(); nextFrame.Clear();
             pendingScene = null; CurrentScene = null;
-            Time.time = 0;
             Application.Reset();
             Resources.Reset();
         }
@@ -66,7 +65,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.deltaTime = Step;
-            Time.time += Step;
             RunStarts();
             foreach (Component c in live.ToList())
             {
@@ -265,11 +263,6 @@ namespace UnityEngine
             Advance(co);
             if (!co.done) coroutines.Add(co);
             return co;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine co in coroutines.Where(c => c.owner == owner)) co.done = true;
         }
 
         static void StepCoroutine(Coroutine co)

@@ -86,8 +86,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
         public T GetComponent<T>() { return (T)(object)components.FirstOrDefault(c => c is T && !c.destroyed); }
         public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-        public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return transform.GetComponentsInChildren<T>(includeInactive); }
 
         public void SendMessage(string methodName) { Host.Send(this, methodName, null, false); }
         public void SendMessage(string methodName, object value) { Host.Send(this, methodName, value, true); }
@@ -102,18 +100,16 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
-        public string tag { get; set; }
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return transform.GetComponentsInChildren<T>(includeInactive); }
+
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTr;
         internal readonly List<Transform> children = new List<Transform>();
@@ -121,11 +117,10 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = Vector3.one;
         public Quaternion localRotation { get; set; } = Quaternion.identity;
 
-        public Transform parent { get { return parentTr; } set { SetParent(value, true); } }
+        public Transform parent { get { return parentTr; } }
         public Transform root { get { return parentTr == null ? this : parentTr.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public Vector3 position
         {
@@ -137,7 +132,6 @@ namespace UnityEngine
             get { return parentTr == null ? localRotation : Quaternion.Euler(parentTr.rotation.eulerAngles + localRotation.eulerAngles); }
             set { localRotation = parentTr == null ? value : Quaternion.Euler(value.eulerAngles - parentTr.rotation.eulerAngles); }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
@@ -160,17 +154,12 @@ namespace UnityEngine
             }
         }
 
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public int GetSiblingIndex() { return parentTr == null ? Host.roots.IndexOf(gameObject) : parentTr.children.IndexOf(this); }
-        public void SetSiblingIndex(int index)
+        public void SetAsLastSibling()
         {
             if (parentTr == null) return;
             parentTr.children.Remove(this);
-            parentTr.children.Insert(Math.Min(Math.Max(index, 0), parentTr.children.Count), this);
+            parentTr.children.Add(this);
         }
-
-        public bool IsChildOf(Transform p) { return this == p || (parentTr != null && parentTr.IsChildOf(p)); }
 
         /// <summary>Finds a descendant by a path of names ("a/b"), active or not.</summary>
         public Transform Find(string path)
@@ -196,21 +185,11 @@ namespace UnityEngine
             foreach (Transform c in children.ToList())
                 foreach (Transform d in c.SelfAndDescendants()) yield return d;
         }
-        public new T GetComponentInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false).FirstOrDefault();
-        }
-        public new T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return SelfAndDescendants().Where(t => includeInactive || t.gameObject.activeInHierarchy)
-                .SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
-        }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; }
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = value; } }
     }
 
     public class Behaviour : Component
@@ -233,7 +212,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Host.StopCoroutines(this); }
         public static void print(object message) { Debug.Log(message); }
     }
 

@@ -57,8 +57,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke()
         {
             InvokePersistent(null);
@@ -70,8 +68,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T0 arg)
         {
             InvokePersistent(arg);
@@ -107,7 +103,6 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
         public void SetNativeSize() { }
     }
 
@@ -133,17 +128,15 @@ namespace UnityEngine.UI
     {
         public class SliderEvent : UnityEvent<float> { }
         float current;
-        public float minValue = 0, maxValue = 1;
         public SliderEvent onValueChanged = new SliderEvent();
         public float value
         {
             get { return current; }
             set
             {
-                float v = Math.Min(Math.Max(value, minValue), maxValue);
-                if (v == current) return;
-                current = v;
-                onValueChanged.Invoke(v);
+                if (value == current) return;
+                current = value;
+                onValueChanged.Invoke(value);
             }
         }
     }
@@ -160,15 +153,8 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool loop;
-        public bool isPlaying { get; private set; }
-        public void Play()
-        {
-            isPlaying = clip != null;
-            if (clip != null) Record(clip);
-        }
-        public void Stop() { isPlaying = false; }
+        public void Play() { Record(clip); }
         public void PlayOneShot(AudioClip c) { Record(c); }
-        public void PlayOneShot(AudioClip c, float volumeScale) { Record(c); }
         void Record(AudioClip c)
         {
             Played.Add(c.name);
