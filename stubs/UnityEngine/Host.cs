@@ -203,32 +203,29 @@ namespace UnityEngine
 
         // ---- messages ----
 
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
-        static MethodInfo FindMethod(Type type, string name)
+        /// <summary>The most derived method of that name; with an argument, the one taking it first.</summary>
+        static MethodInfo FindMethod(Type type, string name, bool hasArg)
         {
-            if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
+            if (methods.TryGetValue((type, name, hasArg), out MethodInfo found)) return found;
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .Where(m => m.Name == name && m.GetParameters().Length <= 1).OrderBy(m => m.GetParameters().Length).FirstOrDefault();
+                    .Where(m => m.Name == name && m.GetParameters().Length <= 1)
+                    .OrderBy(m => m.GetParameters().Length == (hasArg ? 1 : 0) ? 0 : 1).FirstOrDefault();
                 if (found != null) break;
             }
-            methods[(type, name)] = found;
+            methods[(type, name, hasArg)] = found;
             return found;
         }
 
         /// <summary>Calls a message method by name; an exception is logged and the frame goes on.</summary>
         internal static bool Call(Component c, string name, object arg, bool hasArg)
         {
-            MethodInfo m = FindMethod(c.GetType(), name);
+            MethodInfo m = FindMethod(c.GetType(), name, hasArg);
             if (m == null) return false;
             ParameterInfo[] ps = m.GetParameters();
-            if (hasArg && ps.Length == 0)
-            {
-                MethodInfo withArg = c.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { arg?.GetType() ?? typeof(object) }, null);
-                if (withArg != null) { m = withArg; ps = m.GetParameters(); }
-            }
             object[] args = ps.Length == 0 ? null : new[] { arg };
             try
             {
