@@ -99,10 +99,6 @@ public class PanelManager
 
     public void closeWaiting()
     {
-        if (GameManager.waitingPanel != null)
-        {
-            Object.Destroy(GameManager.waitingPanel);
-            GameManager.waitingPanel = null;
-        }
+        GameManager.GetInstance().closeWaiting_();
     }
 }
