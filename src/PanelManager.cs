@@ -40,9 +40,8 @@ public class PanelManager
                 Debug.Log("没有找到面板--" + path + name);
                 return null;
             }
-            panel = Object.Instantiate(prefab);
+            panel = Object.Instantiate(prefab, GameObject.Find("Canvas_scene/PanelRoot").transform);
             panel.name = name;
-            panel.transform.SetParent(GameObject.Find("Canvas_scene/PanelRoot").transform, false);
             panels[name] = panel;
         }
         panel.transform.SetAsLastSibling();
