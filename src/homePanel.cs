@@ -23,6 +23,7 @@ public class homePanel : MonoBehaviour
     public Transform shop_Btn;
     public Transform jieshao_btn;
     public Transform addGold_btn;
+    public Transform level_btn;
     public Text text1;
     public Text text2;
     public Text goldText;
@@ -54,6 +55,7 @@ public class homePanel : MonoBehaviour
         shop_Btn = base.transform.Find("root/Store_btn");
         jieshao_btn = base.transform.Find("root/jieshao_btn");
         addGold_btn = base.transform.Find("root/Gold/add");
+        level_btn = base.transform.Find("root/level_btn");
         goldText = this.transform.Find("root/Gold/Text").GetComponent<Text>();
 
         about_btn = base.transform.Find("root/about_btn");
@@ -68,6 +70,7 @@ public class homePanel : MonoBehaviour
         EventInterface.AddOnEvent(jieshao_btn.gameObject, base.gameObject, "Click", "onClick");//解锁介绍
         EventInterface.AddOnEvent(addGold_btn.gameObject, base.gameObject, "Click", "onClick");//增加金币
         EventInterface.AddOnEvent(about_btn.gameObject, base.gameObject, "Click", "onClick");// 关于
+        EventInterface.AddOnEvent(level_btn.gameObject, base.gameObject, "Click", "onClick");// 选关
 
         StartCoroutine(UploadConfig());
         MoreGameManager.GetInstance().DownLoadConfig(callbc);
@@ -227,6 +230,11 @@ public class homePanel : MonoBehaviour
         else if (root == shop_Btn || root == addGold_btn)
         {
             PanelManager.GetInstance().LoadOther("Prefabs/public/shopPanel", transform);
+        }
+        else if (root == level_btn)
+        {
+            hied();
+            PanelManager.GetInstance().LoadOther("Prefabs/public/LevelPanel", transform);
         }
         else if (root == jieshao_btn)
         {

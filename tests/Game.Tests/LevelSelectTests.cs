@@ -22,6 +22,9 @@ public class LevelSelectTests : GameTest
         Assert.NotNull(Find("Canvas_scene/root"));
         Wait(0.5f);
         Assert.Null(Find("Canvas_scene/LevelPanel"));
+        Tap("Canvas_scene/root/level_btn");
+        Assert.Null(Find("Canvas_scene/root"));
+        Assert.NotNull(Find(Levels + "return"));
     }
 
     [Fact]
