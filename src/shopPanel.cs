@@ -63,9 +63,7 @@ public class shopPanel : MonoBehaviour {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon"); ;
         
         isClick = true;
-        if (tr == close_btn1) {
-            root.DOScale(new Vector3(0, 0, 0), 0.4f).SetEase(Ease.InOutBack).OnKill(() => { Destroy(gameObject); });
-        }
+        root.DOScale(new Vector3(0, 0, 0), 0.4f).SetEase(Ease.InOutBack).OnKill(() => { Destroy(gameObject); });
     }
 
     // Update is called once per frame

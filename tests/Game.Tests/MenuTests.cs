@@ -144,14 +144,17 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void AboutAndShopPanelsOpenAndTheShopCloses()
+    public void AboutAndShopPanelsOpenAndClose()
     {
         Start("home");
         Tap(Menu + "about_btn");
         Assert.NotNull(Find("Canvas_scene/aboutPanel"));
+        Tap("Canvas_scene/aboutPanel/close");
+        Assert.Null(Find("Canvas_scene/aboutPanel"));
         Tap(Menu + "Store_btn");
         Assert.Equal("10 gold", TextAt("Canvas_scene/shopPanel/root/detil1"));
         Assert.Equal("200 gold", TextAt("Canvas_scene/shopPanel/root/detil3"));
+        Tap("Canvas_scene/shopPanel/root/meigui1");
         Tap("Canvas_scene/shopPanel/root/close");
         Wait(0.5f);
         Assert.Null(Find("Canvas_scene/shopPanel"));
