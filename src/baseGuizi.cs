@@ -480,7 +480,7 @@ public class baseGuizi : MonoBehaviour
         //===================
         if (overGetItemName != string.Empty)
         {
-            gameSceneManager.instance.getItem(overGetItemName);
+            gameSceneManager.instance.getItem(null, overGetItemName);
         }
         //完成所要取消道具
         if (overDesotryItemName != string.Empty)

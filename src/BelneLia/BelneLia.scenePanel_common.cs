@@ -369,7 +369,7 @@ namespace BelneLia{
                 }
             }
             //事件
-            for (int i = 1; i < 5; i++)
+            for (int i = 1; i < 6; i++)
             {
                 int tempValue = (int)GameInfoDataManager.GetInstance().GetDataByKey("L" + GameManager.cur_level + "_OverEvent" + i, "int");
 
@@ -380,8 +380,8 @@ namespace BelneLia{
                     temp1 = true;
                 }
                 GetType().GetField("eventOver" + i).SetValue(this, temp1);
-                // This always raises index 1 with each event's value, so valueChange1 fires four
-                // times, and the last call carries event 4's state.
+                // This always raises index 1 with each event's value, so valueChange1 fires five
+                // times, and the last call carries event 5's state.
                 changeValueEvent(1, temp1);
             }
             // Placed items start in whatever state the prefab gives them. This loop only turns on

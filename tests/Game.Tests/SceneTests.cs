@@ -24,6 +24,7 @@ public class SceneTests : GameTest
     {
         StartLevel(1);
         Scene1.OverEvent1();
+        Scene1.OverEvent5();
         Scene1.Over15();
         Panel("s1_guizi2");
         Tap(Panels + "s1_guizi2/click");
@@ -34,12 +35,13 @@ public class SceneTests : GameTest
         ReEnter();
         Assert.True(Scene1.GetOver3());
         Assert.True(Scene1.GetOverEvent1());
+        Assert.True(Scene1.GetOverEvent5());
         Assert.True(Scene1.GetOver15());
         Assert.NotNull(Find(Panels + "scene1/openGuiziRoot/box"));
         Assert.Null(Find(Panels + "scene1/showOBJ/curtain"));
         Assert.Null(Find(Panels + "scene1/btn_5"));
         Assert.Null(Find(Panels + "scene1/openGuiziRoot/box/g1_key"));
-        Assert.Equal(new[] { "g1_key" }, gameSceneManager.instance.itemList);
+        Assert.Equal(new[] { "g1_zhi", "g1_key" }, gameSceneManager.instance.itemList);
 
         GameInfoDataManager.GetInstance().deleLevelData(1);
         ReEnter();
