@@ -2,16 +2,14 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// 面板管理: panels opened by name are kept and stacked under Canvas_scene/PanelRoot; other
-/// prefabs are only instantiated under the parent given.
+/// 面板管理: panels opened by name are kept under Canvas_scene/PanelRoot; other prefabs are only
+/// instantiated under the parent given.
 /// </summary>
 public class PanelManager
 {
     private static PanelManager instance;
     // 已加载的面板
     private Dictionary<string, GameObject> panels = new Dictionary<string, GameObject>();
-    // 打开顺序，最后一个在最上面
-    private List<GameObject> stack = new List<GameObject>();
 
     public static PanelManager GetInstance()
     {
@@ -45,8 +43,6 @@ public class PanelManager
             panels[name] = panel;
         }
         panel.transform.SetAsLastSibling();
-        stack.Remove(panel);
-        stack.Add(panel);
         return panel;
     }
 
@@ -74,17 +70,22 @@ public class PanelManager
     }
 
     /// <summary>
-    /// 关闭最上面的面板: hidden, or destroyed and forgotten when dele.
+    /// 关闭最上面的面板: the last open child of Canvas_scene/PanelRoot, however it was opened;
+    /// hidden, or destroyed and forgotten when dele.
     /// </summary>
     public void lastPanel(bool dele)
     {
-        stack.RemoveAll(p => p == null || !p.activeSelf);
-        if (stack.Count == 0)
+        Transform root = GameObject.Find("Canvas_scene/PanelRoot").transform;
+        int i = root.childCount - 1;
+        while (i >= 0 && !root.GetChild(i).gameObject.activeSelf)
+        {
+            i--;
+        }
+        if (i < 0)
         {
             return;
         }
-        GameObject top = stack[stack.Count - 1];
-        stack.Remove(top);
+        GameObject top = root.GetChild(i).gameObject;
         if (dele)
         {
             panels.Remove(top.name);

@@ -152,6 +152,17 @@ public class SceneTests : GameTest
     }
 
     [Fact]
+    public void TheTalksReturnClosesItAndLeavesThePanelBehind()
+    {
+        StartLevel(1);
+        Tap(Panels + "scene1/btn_6");
+        Host.Frame();
+        Tap(Panels + "talkPanel/return");
+        Assert.Null(Find(Panels + "talkPanel"));
+        Assert.NotNull(Find(Panels + "s1_talk"));
+    }
+
+    [Fact]
     public void TipMessageAndWaitingOverlay()
     {
         StartLevel(1);
