@@ -57,9 +57,27 @@ public class move_fk : baseGuizi
         {
             array.Add(i + 1);
         }
-        // Any permutation is accepted here, so a layout with no legal move path to the solution
-        // can come up.
         array = RandomSort(array);
+        // On a 3x3 grid a deal is solvable only with an even number of inversions among tiles
+        // 1-8, so an odd deal swaps two tiles that are not the gap.
+        int inversions = 0;
+        for (int i = 0; i < 9; i++)
+        {
+            for (int j = i + 1; j < 9; j++)
+            {
+                if ((int)array[i] != 9 && (int)array[j] != 9 && (int)array[i] > (int)array[j])
+                {
+                    inversions++;
+                }
+            }
+        }
+        if (inversions % 2 == 1)
+        {
+            int a = GetIndex(9, array) < 2 ? 2 : 0;
+            object temp = array[a];
+            array[a] = array[a + 1];
+            array[a + 1] = temp;
+        }
         for (int i = 0; i < 3; i++)
         {
             for (int j = 0; j < 3; j++)

@@ -178,12 +178,15 @@ public class PuzzleTests : GameTest
         string p = Open("p_slide");
         move_fk puzzle = Find(Panels + "p_slide").GetComponent<move_fk>();
         FieldInfo field = typeof(move_fk).GetField("list", BindingFlags.Instance | BindingFlags.NonPublic);
-        List<int> moves;
-        while ((moves = Solve((int[,])field.GetValue(puzzle))) == null)
+        List<int> moves = Solve((int[,])field.GetValue(puzzle));
+        for (int i = 1; i < 10; i++)
         {
+            Assert.NotNull(moves);
             puzzle.gameObject.SetActive(false);
             puzzle.gameObject.SetActive(true);
+            moves = Solve((int[,])field.GetValue(puzzle));
         }
+        Assert.NotNull(moves);
         foreach (int tile in moves)
         {
             Tap(p + "btnRoot/" + tile);
