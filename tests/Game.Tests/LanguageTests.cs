@@ -14,6 +14,12 @@ public class LanguageTests : GameTest
         Assert.Equal(info5, otherInfo.getInfo(5));
         Assert.Equal(tip8, GameTIshi.getInfo(8));
         Assert.Equal(hint, readTipData.getInfo(1, 1));
+        foreach (int id in new[] { 1, 2, 3, 4, 5, 12, 13, 14, 15, 16, 17, 28 })
+            Assert.NotEqual("", otherInfo.getInfo(id));
+        int[] pages = { 9, 9, 7, 7, 11, 11 };
+        for (int level = 1; level <= 6; level++)
+            for (int page = 1; page <= pages[level - 1]; page++)
+                Assert.NotEqual("", readTipData.getInfo(level, page));
         Assert.Equal(item, readItemData.getInfo("g1_key"));
         Assert.Equal(store, langChange.GetstoreDetil1());
         PanelManager.GetInstance().LoadOther("Prefabs/public/PJPanel", Find("Canvas_scene").transform);
