@@ -8,8 +8,8 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public enum Ease { Linear, InBack, OutBack, InOutBack, InCubic, OutCubic, InOutCubic, InQuad, OutQuad }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum Ease { Linear, InBack, OutBack, InOutBack, InCubic, OutCubic }
+    public enum RotateMode { Fast }
     public delegate void TweenCallback();
 
     public class Tween

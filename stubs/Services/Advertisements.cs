@@ -1,5 +1,5 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements), an ad service that is not rebuilt: supported,
-// ready once initialised, and Show plays the ad to its end. A test may ask for another result.
+// ready once initialised, and Show plays the ad to its end.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -13,9 +13,6 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        /// <summary>The result the next Show reports (a test may change it).</summary>
-        public static ShowResult NextResult = ShowResult.Finished;
-        public static int Shown;
 
         public static bool isSupported { get { return true; } }
         public static bool isInitialized { get; private set; }
@@ -24,12 +21,11 @@ namespace UnityEngine.Advertisements
         public static bool IsReady(string placementId) { return isInitialized; }
         public static void Show(string placementId, ShowOptions options)
         {
-            Shown++;
-            ShowResult result = NextResult;
+            ShowResult result = ShowResult.Finished;
             Debug.Log("ad " + placementId + " " + result);
             // the ad plays, then reports
             if (options != null && options.resultCallback != null) Host.NextFrame(() => options.resultCallback(result));
         }
-        public static void Reset() { isInitialized = false; NextResult = ShowResult.Finished; Shown = 0; }
+        public static void Reset() { isInitialized = false; }
     }
 }

@@ -14,14 +14,12 @@ namespace GoogleMobileAds.Common
 
 namespace GoogleMobileAds.Api
 {
-    public enum Gender { Unknown, Male, Female }
-    public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+    public enum Gender { Male }
+    public enum AdPosition { Top, Bottom }
 
     public class AdSize
     {
-        public int Width { get; }
-        public int Height { get; }
-        public AdSize(int width, int height) { Width = width; Height = height; }
+        public AdSize(int width, int height) { }
         public static readonly AdSize Banner = new AdSize(320, 50);
         public static readonly AdSize SmartBanner = new AdSize(0, 0);
     }
@@ -62,7 +60,6 @@ namespace GoogleMobileAds.Api
     {
         readonly string kind;
         protected AdView(string kind) { this.kind = kind; }
-        public bool Shown { get; private set; }
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
@@ -76,9 +73,9 @@ namespace GoogleMobileAds.Api
         }
         public bool Loaded { get; private set; }
         public bool IsLoaded() { return Loaded; }
-        public void Show() { Shown = true; AdLog.Add(kind + " show"); }
-        public void Hide() { Shown = false; AdLog.Add(kind + " hide"); }
-        public void Destroy() { Shown = false; Loaded = false; AdLog.Add(kind + " destroy"); }
+        public void Show() { AdLog.Add(kind + " show"); }
+        public void Hide() { AdLog.Add(kind + " hide"); }
+        public void Destroy() { Loaded = false; AdLog.Add(kind + " destroy"); }
     }
 
     public class BannerView : AdView

@@ -56,7 +56,6 @@ namespace UnityEngine
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1) { }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color Lerp(Color x, Color y, float t) { return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
         public static bool operator ==(Color x, Color y) { return Math.Abs(x.r - y.r) + Math.Abs(x.g - y.g) + Math.Abs(x.b - y.b) + Math.Abs(x.a - y.a) < 1e-4f; }
@@ -81,12 +80,10 @@ namespace UnityEngine
     {
         /// <summary>Every line logged this run, exceptions included.</summary>
         public static readonly List<string> Lines = new List<string>();
-        public static readonly List<Exception> Exceptions = new List<Exception>();
         static void Write(string s) { Lines.Add(s); Console.WriteLine(s); }
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
         public static void LogError(object message) { Write("Error: " + message); }
-        public static void LogWarning(object message) { Write("Warning: " + message); }
-        public static void LogException(Exception e) { Exceptions.Add(e); Write("Exception: " + e); }
+        public static void LogException(Exception e) { Write("Exception: " + e); }
     }
 
     /// <summary>Kept in a plain file whose path the host sets, so a second run continues.</summary>
@@ -124,8 +121,8 @@ namespace UnityEngine
         public static void DeleteAll() { values.Clear(); Save(); }
     }
 
-    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, French, German, Italian, Japanese, Korean, Russian, Unknown }
-    public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXEditor, OSXPlayer, Android, IPhonePlayer, WindowsEditor }
+    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, French, German, Italian, Japanese, Korean, Russian }
+    public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXEditor, Android }
 
     public class AsyncOperation : YieldInstruction { }
 
@@ -173,8 +170,7 @@ namespace UnityEngine
     public class Texture2D : Texture { }
     public class Sprite : Object
     {
-        public Texture2D texture { get; internal set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture.name, texture = texture }; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture.name }; }
     }
     public class AudioClip : Object { }
     public class Material : Object { }
@@ -216,7 +212,7 @@ namespace UnityEngine
 
         public static Object Load(string path, Type type)
         {
-            if (type == typeof(Sprite)) return new Sprite { name = path, texture = new Texture2D { name = path } };
+            if (type == typeof(Sprite)) return new Sprite { name = path };
             if (type == typeof(AudioClip)) return new AudioClip { name = path };
             if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D { name = path };
             Object o = Load(path);
@@ -266,22 +262,13 @@ namespace UnityEngine
     public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
 
-    /// <summary>Stand-in for the Android bridge: it only records what was called.</summary>
+    /// <summary>Stand-in for the Android bridge, which a desktop player never reaches: it does nothing.</summary>
     public class AndroidJavaObject
     {
-        public static readonly List<string> Calls = new List<string>();
-        protected readonly string className;
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
-        public T GetStatic<T>(string field)
-        {
-            Calls.Add(className + "." + field);
-            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(field) : default(T);
-        }
-        public void CallStatic(string method, params object[] args) { Calls.Add(className + "." + method); }
-        public void Call(string method, params object[] args) { Calls.Add(className + "." + method); }
+        public AndroidJavaObject(string className, params object[] args) { }
+        public T GetStatic<T>(string field) { return default(T); }
+        public void CallStatic(string method, params object[] args) { }
     }
     public class AndroidJavaClass : AndroidJavaObject
     {
@@ -293,5 +280,4 @@ namespace UnityEngine
 // where a type stands in it.
 namespace UnityEngine.SceneManagement { public static class NamespaceMarker { } }
 namespace UnityEngine.SocialPlatforms { public static class NamespaceMarker { } }
-namespace UnityEditor { public static class NamespaceMarker { } }
 namespace windows { public static class NamespaceMarker { } }

@@ -28,7 +28,6 @@ namespace UnityEngine
         public override string ToString() { return name; }
 
         public static void Destroy(Object o) { Host.DestroyLater(o); }
-        public static void Destroy(Object o, float t) { Host.DestroyLater(o); }
         public static void DestroyObject(Object o) { Host.DestroyLater(o); }
         public static void DontDestroyOnLoad(Object o)
         {
@@ -103,7 +102,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
@@ -134,7 +132,6 @@ namespace UnityEngine
         }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 world = position;

@@ -15,7 +15,6 @@ public abstract class GameTest
     {
         Host.Reset();
         Debug.Lines.Clear();
-        Debug.Exceptions.Clear();
         AudioSource.Played.Clear();
         AdLog.Calls.Clear();
         Advertisement.Reset();

@@ -173,6 +173,9 @@ public class HudTests : GameTest
         Assert.Equal(1, Find(Bag.TrimEnd('/')).transform.childCount);
         Assert.Equal("g1_key", PlayerPrefs.GetString("Inventory1"));
         Assert.Null(Find(Panels + "scene1/openGuiziRoot/box/g1_key"));
+        ReEnter();
+        Tap(Panels + "scene1/btn_1");
+        Assert.Null(Find(Panels + "s1_pick/mask/item"));
     }
 
     [Fact]

@@ -358,19 +358,6 @@ public class PuzzleTests : GameTest
     }
 
     [Fact]
-    public void PickUpPanelTakesItsItemOnceAndCompletes()
-    {
-        StartLevel(1);
-        Tap(Panels + "scene1/btn_1");
-        Tap(Panels + "s1_pick/mask/item");
-        Wait(1.5f);
-        Assert.True(GameInfoDataManager.GetInstance().GetGetItemState("g1_key"));
-        ReEnter();
-        Tap(Panels + "scene1/btn_1");
-        Assert.Null(Find(Panels + "s1_pick/mask/item"));
-    }
-
-    [Fact]
     public void PickUpPanelWithSeveralItemsCompletesWhenAllAreTaken()
     {
         string p = Open("p_pickmore");
