@@ -13,7 +13,6 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-
         public static bool isSupported { get { return true; } }
         public static bool isInitialized { get; private set; }
         public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
