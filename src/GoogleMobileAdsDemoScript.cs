@@ -170,7 +170,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	}
 	public void buyDeleAD() {
 
-		bannerView.Hide ();
+		if (bannerView != null)
+		{
+			bannerView.Hide ();
+		}
 		interstitial.Destroy ();
 	}
 

@@ -21,13 +21,14 @@ public class PanelManager
     }
 
     /// <summary>
-    /// A held panel is shown again and put on top; otherwise the prefab path + name is made.
+    /// A held panel is put on top and shown again; otherwise the prefab path + name is made.
     /// </summary>
     public GameObject Load(string path, string name)
     {
         GameObject panel;
         if (panels.TryGetValue(name, out panel) && panel != null)
         {
+            panel.transform.SetAsLastSibling();
             panel.SetActive(true);
         }
         else
@@ -42,7 +43,6 @@ public class PanelManager
             panel.name = name;
             panels[name] = panel;
         }
-        panel.transform.SetAsLastSibling();
         return panel;
     }
 
@@ -71,7 +71,7 @@ public class PanelManager
 
     /// <summary>
     /// 关闭最上面的面板: the last open child of Canvas_scene/PanelRoot, however it was opened;
-    /// hidden, or destroyed and forgotten when dele.
+    /// hidden, or destroyed and forgotten when dele or when Load does not hold it.
     /// </summary>
     public void lastPanel(bool dele)
     {
@@ -86,7 +86,7 @@ public class PanelManager
             return;
         }
         GameObject top = root.GetChild(i).gameObject;
-        if (dele)
+        if (dele || !panels.ContainsValue(top))
         {
             panels.Remove(top.name);
             Object.Destroy(top);

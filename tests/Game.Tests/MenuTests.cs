@@ -58,6 +58,7 @@ public class MenuTests : GameTest
         UnityPurchasing.ApproveNextPurchase();
         Tap(Menu + "removeAd_btn");
         Assert.Equal(1, PlayerPrefs.GetInt("ads"));
+        Assert.Contains("interstitial destroy", AdLog.Calls);
         AdLog.Calls.Clear();
         ad_script.GetInstance().RequestInter();
         ad_script.GetInstance().showHiedBanner();

@@ -152,14 +152,17 @@ public class SceneTests : GameTest
     }
 
     [Fact]
-    public void TheTalksReturnClosesItAndLeavesThePanelBehind()
+    public void TheTalksReturnClosesItAndLeavesThePanelBehindAndTheNextOpeningTalksAgain()
     {
         StartLevel(1);
         Tap(Panels + "scene1/btn_6");
-        Host.Frame();
         Tap(Panels + "talkPanel/return");
         Assert.Null(Find(Panels + "talkPanel"));
         Assert.NotNull(Find(Panels + "s1_talk"));
+        Tap(Panels + "scene1/btn_7");
+        Tap(Panels + "scene1/btn_6");
+        Wait(2);
+        Assert.Equal("Where am I?", TextAt(Panels + "talkPanel/info/Text"));
     }
 
     [Fact]
