@@ -229,9 +229,8 @@ public class GameInfoDataManager : MonoBehaviour
 			return;
 		}
 
-		// Contains is a substring test on the whole list, so a name that is part of an already
-		// listed name, such as "A" after "AB", is never added and its key escapes deleLevelData.
-		if (!GetAllOPName (GameManager.cur_level).Contains (opName)) {
+		// Whole entries are compared, so "A" is added after "AB" and deleLevelData finds its key.
+		if (System.Array.IndexOf (GetAllOPName (GameManager.cur_level).Split (','), opName) < 0) {
 			addOpName (opName);
 		}
 		if (open) {
@@ -313,9 +312,8 @@ public class GameInfoDataManager : MonoBehaviour
 			return;
 		}
 
-		// Same substring test as ChangeOPState; a guizi name that sits inside a listed one is
-		// never recorded.
-		if (!GetAllGuiziName (GameManager.cur_level).Contains (guiziName)) {
+		// Whole entries are compared, as in ChangeOPState.
+		if (System.Array.IndexOf (GetAllGuiziName (GameManager.cur_level).Split (','), guiziName) < 0) {
 			addGuiziName (guiziName);
 		}
 		if (open) {
@@ -503,9 +501,8 @@ public class GameInfoDataManager : MonoBehaviour
 			return;
 		}
 
-		// The list check is a substring match, so one item name inside another can skip
-		// registration.
-		if (!GetAllPutItemName ().Contains (ItemName)) {
+		// Whole entries are compared, so an item named inside another is still registered.
+		if (System.Array.IndexOf (GetAllPutItemName ().Split (','), ItemName) < 0) {
 			addPutItemName (ItemName);
 		}
 		if (isPut) {
@@ -583,7 +580,7 @@ public class GameInfoDataManager : MonoBehaviour
 			return;
 		}
 
-		if (!GetAllGetItemName ().Contains (ItemName)) {
+		if (System.Array.IndexOf (GetAllGetItemName ().Split (','), ItemName) < 0) {
 			addGetItemName (ItemName);
 		}
 		// Only ever sets 1; passing false neither clears nor lowers the flag once taken.

@@ -231,7 +231,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		string adUnitId = "unexpected_platform";
 		#endif
 
-		// Initialize an InterstitialAd.
+		// Initialize an InterstitialAd, destroying the one it replaces.
+		if (interstitial != null) {
+			interstitial.Destroy ();
+		}
 		interstitial = new InterstitialAd(adUnitId);
 		// Register for ad events.
 		interstitial.OnAdLoaded += this.HandleInterstitialLoaded;

@@ -10,6 +10,7 @@ public class MoreGameManager : MonoBehaviour {
     private static MoreGameManager instance = null;
     private static GameObject obj = null;
     public bool isHaveInfo;
+    private bool isLoading;
     public ArrayList urlList = new ArrayList();  // url
 
 
@@ -38,7 +39,9 @@ public class MoreGameManager : MonoBehaviour {
         if (urlList.Count > 0) {
             if (downLodeOver != null)
                 downLodeOver(isHaveInfo);
-        } else {
+        } else if (!isLoading) {
+            // A call made while the config downloads is answered when that download ends.
+            isLoading = true;
             StartCoroutine(UploadConfig());
         }
     }
@@ -58,6 +61,7 @@ public class MoreGameManager : MonoBehaviour {
         WWW www = new WWW(PlayerPrefs.GetString("moreGameServer", "http://203.0.113.10/eescape_room/") + "config.txt"); // 下载配置    
 
         yield return www;
+        isLoading = false;
         if (!string.IsNullOrEmpty(www.error)) {
             print(www.error);
             isHaveInfo = false;

@@ -260,8 +260,8 @@ public class HomeuiManager : MonoBehaviour {
 
 
         // Destroy takes effect at the end of the frame, so childCount here still counts the
-        // removed slot.
-        if (itemRoot.childCount < 5)
+        // removed slot; the slots left are counted by itemCount.
+        if (itemCount < 5)
         {
             itemRoot.parent.parent.gameObject.GetComponent<ScrollRect>().enabled = false;
             // Resetting y snaps the list back to the top once it can no longer scroll.
@@ -283,8 +283,10 @@ public class HomeuiManager : MonoBehaviour {
     {
         for (int i = 0; i < itemRoot.childCount; i++)
         {
-            Destroy(itemRoot.GetChild(0).gameObject);
+            Destroy(itemRoot.GetChild(i).gameObject);
         }
+        // Destroy is deferred, so the old slots are detached for the new ones to start at index 0.
+        itemRoot.DetachChildren();
         if (item_count < 5)
         {
             itemRoot.parent.parent.gameObject.GetComponent<ScrollRect>().enabled = false;
@@ -330,9 +332,8 @@ public class HomeuiManager : MonoBehaviour {
             {
                 print(itmeList[i]);
                 print("没有找到资源");
-                // One missing icon ends the loop, so later slots keep no name, icon or click
-                // event.
-                return;
+                // A missing icon falls back to the "default" sprite, as in initAddItem.
+                icon = Resources.Load("default", typeof(Sprite)) as Sprite;
             }
             itemRoot.GetChild(i).name = itmeList[i];
             GameObject daoju = itemRoot.GetChild(i).Find("daoju").gameObject;
@@ -359,6 +360,7 @@ public class HomeuiManager : MonoBehaviour {
             {
                 tr.Find("Image_jihuo").gameObject.SetActive(false);
                 gameSceneManager.instance.onSelectItem(null);
+                return;
             }
         }
         gameSceneManager.instance.onSelectItem(tr.gameObject);

@@ -15,11 +15,15 @@ public class loadingText : MonoBehaviour
     }
 
     /// <summary>
-    /// Loops without end: five dots type in over 1 s, and OnKill then clears the text and starts
-    /// again.
+    /// Loops while the text lives: five dots type in over 1 s, and OnKill then clears the text and
+    /// starts again.
     /// </summary>
     private void over()
     {
+        if (!this)
+        {
+            return;
+        }
         tt.text = string.Empty;
         tt.DOText(".....", 1f).OnKill(over);
     }

@@ -80,7 +80,8 @@ public class readItemData : MonoBehaviour
                 if (xn.Name == "Row")
                 {
                     indx++;
-                    if (indx < 1) continue;
+                    // The first Row holds the column titles.
+                    if (indx == 1) continue;
 
                     if (xn.ChildNodes[0] != null && xn.ChildNodes[0].ChildNodes[0] != null)
                     {

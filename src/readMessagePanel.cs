@@ -118,12 +118,15 @@ public class readMessagePanel : MonoBehaviour
 
     private void showTextNext()
     {
-        nextText.DOText("", 0.5f).OnKill(showTextNext1);
+        // A destroyed panel's tween is killed too, and then starts no other.
+        if (this)
+            nextText.DOText("", 0.5f).OnKill(showTextNext1);
     }
 
     private void showTextNext1()
     {
-        nextText.DOText(">>>", 0.5f).OnKill(showTextNext);
+        if (this)
+            nextText.DOText(">>>", 0.5f).OnKill(showTextNext);
     }
 
     /// <summary>

@@ -259,8 +259,8 @@ public class uiManager : MonoBehaviour
         if (nameSprite == null)
         {
             print("没有找到资源,已经加载默认图标，请检查！！！" + itemName);
-            // A missing sprite falls back to the default icon and the item is still added.
-            // intItemList, by contrast, stops at the first missing sprite.
+            // A missing sprite falls back to the default icon and the item is still added, as in
+            // intItemList.
             nameSprite = Resources.Load("default", typeof(Sprite)) as Sprite;
         }
         itemCount++;
@@ -302,7 +302,9 @@ public class uiManager : MonoBehaviour
         }
         itemCount--;
         DestroyObject(itemRoot.Find(itemName).gameObject);
-        if (itemRoot.childCount < 5)
+        // The destroyed row is still a child until the end of the frame, so the rows left are
+        // counted by itemCount.
+        if (itemCount < 5)
         {
             itemRoot.parent.parent.gameObject.GetComponent<ScrollRect>().enabled = false;
             // Once the list no longer scrolls, the content is snapped back to the top so no row
@@ -324,10 +326,11 @@ public class uiManager : MonoBehaviour
         //清除所有
         for (int i = 0; i < itemRoot.childCount; i++)
         {
-            // GetChild(0) is taken each time because Destroy is deferred until the end of the
-            // frame, so childCount does not drop during this loop.
-            Destroy(itemRoot.GetChild(0).gameObject);
+            // Destroy is deferred until the end of the frame, so childCount does not drop during
+            // this loop; the old rows are then detached, so the new clones start at index 0.
+            Destroy(itemRoot.GetChild(i).gameObject);
         }
+        itemRoot.DetachChildren();
         //小于5个不能滑动
         if (item_count < 5)
         {
@@ -366,11 +369,10 @@ public class uiManager : MonoBehaviour
             {
                 print(itemList[i]);
                 print("没有找到资源");
-                return;
+                nameSprite = Resources.Load("default", typeof(Sprite)) as Sprite;
             }
-            // Rows are matched to the list by index, which relies on the new clones sitting after
-            // the rows being destroyed. Each row's name becomes the key that deleItem and hasEvent
-            // use.
+            // Rows are matched to the list by index, which relies on initItemRoot having detached
+            // the old rows. Each row's name becomes the key that deleItem and hasEvent use.
             itemRoot.GetChild(i).name = itemList[i];
             GameObject daoju = itemRoot.GetChild(i).Find("daoju").gameObject;
             daoju.GetComponent<Image>().sprite = nameSprite;
@@ -395,6 +397,7 @@ public class uiManager : MonoBehaviour
             {
                 tr.Find("Image_jihuo").gameObject.SetActive(false);
                 gameSceneManager.instance.onSelectItem(null);
+                return;
             }
         }
         gameSceneManager.instance.onSelectItem(tr.gameObject);

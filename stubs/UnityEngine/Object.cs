@@ -151,6 +151,11 @@ namespace UnityEngine
             }
         }
 
+        public void DetachChildren()
+        {
+            foreach (Transform child in children.ToList()) child.SetParent(null, true);
+        }
+
         public void SetAsLastSibling()
         {
             if (parentTr == null) return;

@@ -207,5 +207,14 @@ public class HudTests : GameTest
         Assert.Empty(gameSceneManager.instance.itemList);
         Assert.Equal(0, uiManager.instance.itemCount);
         Assert.Equal("", PlayerPrefs.GetString("Inventory1"));
+
+        string[] items = { "g1_key", "g1_zhi", "g1_map", "g2_box", "g3_juzi" };
+        foreach (string item in items) uiManager.instance.initAddItem(item);
+        Transform rows = uiManager.instance.transform.Find("itemRoot/root/Viewport/root");
+        gameSceneManager.instance.useItem("g1_key");
+        Assert.False(rows.parent.parent.GetComponent<ScrollRect>().enabled);
+        uiManager.instance.updataItemList();
+        Host.Frame();
+        Assert.Equal(items.Skip(1), Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).name));
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -98,16 +99,25 @@ public class MenuTests : GameTest
     [Fact]
     public void MoreGamesPanelListsEveryAddressFromTheServerAndOpensIt()
     {
+        var gate = new ManualResetEventSlim();
         using (var server = new TestServer(new Dictionary<string, string> {
             { "config.txt", "http://game.one\r\nhttp://game.two" }, { "1.JPG", "x" }, { "2.JPG", "y" },
-            { "getgameinfo.php?gameid=619", "{\"state\":1,\"comment\":1}" } }))
+            { "getgameinfo.php?gameid=619", "{\"state\":1,\"comment\":1}" } }, gate))
         {
             PlayerPrefs.SetString("moreGameServer", server.Url);
             PlayerPrefs.SetString("configUrl", server.Url + "getgameinfo.php?gameid=619");
             Start("home");
+            // to a level and back before the server answers: the menu asks for the config again
+            Tap(Menu + "start_btn");
+            Wait(2);
+            Tap(Hud + "mask/root/Button_home");
+            Wait(2);
+            gate.Set();
             TestServer.FramesUntil(() => Find("Canvas_scene/moreGamePanel") != null && homePanel.isOpen);
             string content = "Canvas_scene/moreGamePanel/root/Scroll View/Viewport/Content";
             Assert.Equal(2, Find(content).transform.childCount);
+            Assert.Equal(2, MoreGameManager.GetInstance().urlList.Count);
+            Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Exception"));
             Assert.Equal("More games", TextAt("Canvas_scene/moreGamePanel/root/biaoti"));
             Tap(content + "/item(Clone)/1/goto");
             Assert.Equal("http://game.two", Application.OpenedUrls.Single());

@@ -12,7 +12,8 @@ public sealed class TestServer : IDisposable
     readonly HttpListener listener = new HttpListener();
     public readonly string Url;
 
-    public TestServer(Dictionary<string, string> files)
+    /// <summary>Answers once <paramref name="gate"/> is set, when one is given.</summary>
+    public TestServer(Dictionary<string, string> files, ManualResetEventSlim gate = null)
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -27,6 +28,7 @@ public sealed class TestServer : IDisposable
             {
                 HttpListenerContext c;
                 try { c = listener.GetContext(); } catch (Exception) { return; }
+                gate?.Wait();
                 bool found = files.TryGetValue(c.Request.Url.PathAndQuery.TrimStart('/'), out string body);
                 c.Response.StatusCode = found ? 200 : 404;
                 byte[] bytes = Encoding.UTF8.GetBytes(body ?? "");
