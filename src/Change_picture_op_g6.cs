@@ -113,7 +113,8 @@ public class Change_picture_op_g6 : baseGuizi {
     }
    public void Click1(Transform tr) {
 
-        if (isOpen) {
+        // A wheel that the puzzle does not have is passed on as null.
+        if (isOpen || tr == null) {
             return;
         }
 

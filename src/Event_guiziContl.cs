@@ -24,10 +24,9 @@ public class Event_guiziContl : MonoBehaviour {
 
         NewEventInterface.AddOnEvent(returnBtn, Click, "onClick");
 
-        // GetPanel(...).gameObject is read before the null check, so an unknown CallObjName fails
-        // before that check runs.
+        // GetPanel returns null for an unknown CallObjName, and the message below is printed.
         if (openOverMethod != string.Empty) {
-            CallObj = PanelManager.GetInstance().GetPanel(CallObjName).gameObject;
+            CallObj = PanelManager.GetInstance().GetPanel(CallObjName)?.gameObject;
             if (CallObj == null) {
                 print("没有找到需要调用的物体");
             } else {

@@ -51,9 +51,8 @@ public class GetItem_op : baseGuizi {
         if (GetItemName2 != string.Empty) {
             item2.gameObject.SetActive(!GameInfoDataManager.GetInstance().GetGetItemState(GetItemName2));
         }
-        // Auto pickup runs after the saved-state check, so it picks up item1 even when it was
-        // already collected.
-        if (AotoGetItem1) {
+        // Auto pickup runs after the saved-state check, so an item1 already collected stays so.
+        if (AotoGetItem1 && item1.gameObject.activeSelf) {
             Click(item1);
         }
 

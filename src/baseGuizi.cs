@@ -450,7 +450,7 @@ public class baseGuizi : MonoBehaviour
             if (tr != null)
             {
                 tr.gameObject.SetActive(true);
-                if (GuiziName != null)
+                if (!string.IsNullOrEmpty(GuiziName))
                 {
                     GameInfoDataManager.GetInstance().ChangeGuiZiState(GuiziName, true);
                 }
@@ -467,7 +467,7 @@ public class baseGuizi : MonoBehaviour
             if (tr != null)
             {
                 tr.gameObject.SetActive(false);
-                if (GuiziName != null)
+                if (!string.IsNullOrEmpty(GuiziName))
                 {
                     GameInfoDataManager.GetInstance().ChangeGuiZiState(GuiziName, false);
                 }

@@ -29,9 +29,8 @@ public class guiziContl : MonoBehaviour
         NewEventInterface.AddOnEvent(returnBtn, Click, "onClick");
         if (openOverMethod != string.Empty)
         {
-            // GetPanel(...).gameObject is read before the null check, so the "not found" message
-            // only shows if a panel comes back whose gameObject is null.
-            CallObj = PanelManager.GetInstance().GetPanel(CallObjName).gameObject;
+            // GetPanel returns null when no panel is held under that name.
+            CallObj = PanelManager.GetInstance().GetPanel(CallObjName)?.gameObject;
             if (CallObj == null)
             {
                 print("没有找到需要调用的物体");

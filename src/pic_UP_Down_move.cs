@@ -63,7 +63,7 @@ public class pic_UP_Down_move : baseGuizi
 		}
 		else
 		{
-			item_btn2.gameObject.SetActive(false);
+			item_btn2?.gameObject.SetActive(false);
 		}
 		
 		if (item_btn3 != null)
@@ -73,7 +73,7 @@ public class pic_UP_Down_move : baseGuizi
 		}
 		else
 		{
-			item_btn3.gameObject.SetActive(false);
+			item_btn3?.gameObject.SetActive(false);
 		}
 		
 		if (item_btn4 != null)
@@ -83,7 +83,7 @@ public class pic_UP_Down_move : baseGuizi
 		}
 		else
 		{
-			item_btn4.gameObject.SetActive(false);
+			item_btn4?.gameObject.SetActive(false);
 		}
 	}
 

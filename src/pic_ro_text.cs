@@ -88,7 +88,10 @@ public class pic_ro_text : baseGuizi
         if (btn3)
         {
             btn3.transform.localRotation = Quaternion.Euler(0, 0, star3 * jiaodu);
-
+            if (tex3)
+            {
+                tex3.text = star3 + string.Empty;
+            }
         }
         if (btn4)
         {

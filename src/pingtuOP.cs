@@ -147,6 +147,10 @@ public class pingtuOP : baseGuizi
 	}
 	public void Click(Transform tr)
 	{
+		if (isOver)
+		{
+			return;
+		}
 		GameObject go = tr.gameObject;
 		audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
 		// Tapping the selected tile again deselects it without swapping.
@@ -316,9 +320,8 @@ public class pingtuOP : baseGuizi
 																{
 																	if (numb16 == (((int)ansArray[15] == 0)? numb16 : ((int)ansArray[15])))
 																	{
-																		// No completion flag is set, so every later swap
-																		// that keeps the answer calls onOpen again.
 																		onOpen();
+																		isOver = true;
 																	}
 																}
 															}

@@ -44,9 +44,8 @@ public class putItem_op :baseGuizi {
             if (tr == click_btn)
             {
                 GameObject go = gameSceneManager.instance.GetSelectOBJ();
-                // Contains is a substring test on the whole list, so a selected item whose name is
-                // part of another listed name also passes, and itemRoot.Find then returns null.
-                if (go != null && useItems.Contains(go.name))
+                // Whole names are compared, so an item named inside a listed name does not pass.
+                if (go != null && System.Array.IndexOf(useItems.Split(','), go.name) >= 0)
                 {
                 if (!GetCanOp())
                 {
@@ -86,7 +85,8 @@ public class putItem_op :baseGuizi {
                         if (animPut)
                         {
                             // The 0.5 s delay lets the 0.3 s put animation finish before opening;
-                            // until then isOver is still false.
+                            // isOver is set at once, so another put schedules no second opening.
+                            isOver = true;
                             timerManager.GetInstance().addTimer(0.5f, over);
                         }
                         else {

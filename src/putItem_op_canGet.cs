@@ -22,10 +22,15 @@ public class putItem_op_canGet : baseGuizi {
     {
         itemRoot = transform.Find("itemRoot");
         string[] putItemArray = useItems.Split(',');
+        // A placed item is saved by name only, so it comes back in its own slot, i + 1, and that
+        // slot is marked full.
         for (int i = 0; i < putItemArray.Length; i++)
         {
             if (putItemArray[i] != string.Empty && GameInfoDataManager.GetInstance().GetPutItemState(putItemArray[i]))
-                itemRoot.Find(putItemArray[i]).gameObject.SetActive(true);
+            {
+                itemRoot.Find((i + 1) + "/" + putItemArray[i]).gameObject.SetActive(true);
+                itemRoot.Find((i + 1) + string.Empty).gameObject.SetActive(true);
+            }
         }
         // The number of entries in useItems decides how many of btn/1..btn/5 get listeners; more
         // than five wires none, and an empty string still counts as one entry.
@@ -141,12 +146,13 @@ public class putItem_op_canGet : baseGuizi {
                 return;
             }
             gameSceneManager.instance.getItem(node2, node2.name, false);
+            GameInfoDataManager.GetInstance().ChangePutItemState(node2.name, false);
             node2.gameObject.SetActive(false);
             node.gameObject.SetActive(false);
         }
         else {
             GameObject go = gameSceneManager.instance.GetSelectOBJ();
-            if (go != null && useItems.Contains(go.name))
+            if (go != null && System.Array.IndexOf(useItems.Split(','), go.name) >= 0)
             {
                 if (!GetCanOp())
                 {
@@ -182,13 +188,14 @@ public class putItem_op_canGet : baseGuizi {
                 {
                     CallObj.gameObject.SendMessage(callUseItemMethod, go.name);
                 }
-                // Taking an item back out does not reset this saved state, so Start may show it
-                // again in its slot on the next load.
+                // Taking the item back out clears this saved state again.
                 GameInfoDataManager.GetInstance().ChangePutItemState(go.name, true);
                 if (checkIsOk())
                 {
                     if (animPut)
                     {
+                        // No item can be taken out while the opening waits.
+                        isOver = true;
                         timerManager.GetInstance().addTimer(0.5f, over);
                     }
                     else {

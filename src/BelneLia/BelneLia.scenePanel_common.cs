@@ -380,9 +380,7 @@ namespace BelneLia{
                     temp1 = true;
                 }
                 GetType().GetField("eventOver" + i).SetValue(this, temp1);
-                // This always raises index 1 with each event's value, so valueChange1 fires five
-                // times, and the last call carries event 5's state.
-                changeValueEvent(1, temp1);
+                changeValueEvent(i, temp1);
             }
             // Placed items start in whatever state the prefab gives them. This loop only turns on
             // the ones saved as placed and never hides any.

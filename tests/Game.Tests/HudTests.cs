@@ -176,6 +176,9 @@ public class HudTests : GameTest
         ReEnter();
         Tap(Panels + "scene1/btn_1");
         Assert.Null(Find(Panels + "s1_pick/mask/item"));
+        Panel("p_autopick");
+        Wait(1.5f);
+        Assert.Equal(new[] { "g1_key" }, gameSceneManager.instance.itemList);
     }
 
     [Fact]

@@ -126,6 +126,10 @@ public class PuzzleTests : GameTest
         TapAll(p, "1");
         Assert.NotNull(Find(p + "3/3"));
         Assert.True(Solved);
+        Panel("p_linked2");
+        TapAll(Panels + "p_linked2/", "1");
+        Assert.NotNull(Find(Panels + "p_linked2/2/2"));
+        Assert.True(Scene1.GetOver2());
     }
 
     [Fact]
@@ -170,6 +174,7 @@ public class PuzzleTests : GameTest
         Wait(0.3f);
         Assert.Equal(80, Find(p + "op/1").transform.localPosition.y);
         Assert.True(Solved);
+        Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Exception"));
     }
 
     [Fact]
@@ -269,13 +274,17 @@ public class PuzzleTests : GameTest
     public void PutTheSelectedItemInItsPlace()
     {
         string p = Open("p_put");
-        Hold("g1_zhi", "g1_key");
+        Hold("g1_zhi", "g1_key", "key");
         TapAll(p, "click");
         Assert.False(Solved);
+        Select("key");
+        TapAll(p, "click");
+        Assert.Contains("key", gameSceneManager.instance.itemList);
+        Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Exception"));
         Select("g1_key");
         TapAll(p, "click");
         Assert.NotNull(Find(p + "itemRoot/g1_key"));
-        Assert.Equal(new[] { "g1_zhi" }, gameSceneManager.instance.itemList);
+        Assert.Equal(new[] { "g1_zhi", "key" }, gameSceneManager.instance.itemList);
         Assert.True(GameInfoDataManager.GetInstance().GetPutItemState("g1_key"));
         Assert.True(Solved);
     }
@@ -305,16 +314,24 @@ public class PuzzleTests : GameTest
     public void SlotsTakeItemsBackAndOpenOnlyInOrder()
     {
         string p = Open("p_slots");
-        Hold("g1_zhi", "g1_key");
+        Hold("g1_zhi", "g1_key", "key");
         TapAll(p, "btn/1");
         Assert.NotNull(Find(p + "itemRoot/1/g1_zhi"));
         Tap(p + "btn/1");
         Wait(1.5f);
         Assert.Null(Find(p + "itemRoot/1"));
         Assert.Contains("g1_zhi", gameSceneManager.instance.itemList);
+        Assert.False(GameInfoDataManager.GetInstance().GetPutItemState("g1_zhi"));
+        Select("key");
+        TapAll(p, "btn/1");
+        Assert.Null(Find(p + "itemRoot/1"));
         Select("g1_key");
         TapAll(p, "btn/1");
-        Select("g1_zhi");
+        ReEnter();
+        Panel("p_slots");
+        Assert.NotNull(Find(p + "itemRoot/1/g1_key"));
+        Assert.Null(Find(p + "itemRoot/2"));
+        Hold("g1_zhi");
         TapAll(p, "btn/2");
         Assert.True(Solved);
     }

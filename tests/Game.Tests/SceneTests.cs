@@ -109,6 +109,9 @@ public class SceneTests : GameTest
     public void CloseUpPanelsReturn()
     {
         StartLevel(1);
+        Tap(Panels + "scene1/btn_4");
+        Assert.Contains("没有找到需要调用的物体", Debug.Lines);
+        Tap(Panels + "scene1/btn_7");
         Tap(Panels + "scene1/btn_5");
         Wait(1);
         Tap(Panels + "s1_guizi5/return");
