@@ -203,7 +203,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		string adUnitId = "unexpected_platform";
 		#endif
 		
-		// Create a banner at the bottom of the screen.
+		// Create a banner at the bottom of the screen, destroying the one it replaces.
+		if (bannerView != null) {
+			bannerView.Destroy ();
+		}
 		if (SystemInfo.deviceName.Contains ("Pad")) {
 				bannerView = new BannerView (adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
 		} else {
