@@ -297,7 +297,7 @@ public class GameManager : MonoBehaviour
 	{
 		if (GetAllTips (cur_level) || GetFristTips(cur_level) || GetAllTip_allGame()) {
 			if (helpPanelOBJ == null) {
-				helpPanelOBJ = PanelManager.GetInstance ().LoadOther ("help/helpPanel", GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+				helpPanelOBJ = PanelManager.GetInstance ().LoadOther ("help/helpPanel", GameObject.Find ("Canvas_ui/Root").transform);
 			} 
 		} else {
 			// A hint costs 5 coins. Once Tips1_ is set, the recursive call finds the hint unlocked
@@ -321,7 +321,7 @@ public class GameManager : MonoBehaviour
 	{
 		if (GetAllTips (cur_level) || GetFristTips(cur_level)) {
 			if (helpPanelOBJ == null) {
-				helpPanelOBJ = PanelManager.GetInstance ().LoadOther ("help/helpPanel", GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+				helpPanelOBJ = PanelManager.GetInstance ().LoadOther ("help/helpPanel", GameObject.Find ("Canvas_ui/Root").transform);
 			} 
 		} else {
 			if (getGoldCount () >= 5) {
@@ -339,7 +339,7 @@ public class GameManager : MonoBehaviour
 
 	public void showStore()
 	{
-		GameObject panelOBJ = PanelManager.GetInstance ().LoadOther ("Prefabs/public/storePanel", GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+		PanelManager.GetInstance ().LoadOther ("Prefabs/public/storePanel", GameObject.Find ("Canvas_ui/Root").transform);
 	}
 
 	public void BuyProduct(string productName)
@@ -462,7 +462,7 @@ public class GameManager : MonoBehaviour
 	public void showTip(int id)
 	{
 		if (tipPanelOBJ == null) {
-			tipPanelOBJ = PanelManager.GetInstance ().LoadOther ("Prefabs/public/tipPanel", GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+			tipPanelOBJ = PanelManager.GetInstance ().LoadOther ("Prefabs/public/tipPanel", GameObject.Find ("Canvas_ui/Root").transform);
 		} 
 		tipPanelOBJ.GetComponent <showTipPanel>().showTalk(id);
 	}
@@ -475,7 +475,7 @@ public class GameManager : MonoBehaviour
 	public void showMessage(string tatil, string message)
 	{
 		if (messageShowObj == null) {
-			messageShowObj = PanelManager.GetInstance ().LoadOther ("Prefabs/public/messageBox", GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+			messageShowObj = PanelManager.GetInstance ().LoadOther ("Prefabs/public/messageBox", GameObject.Find ("Canvas_ui/Root").transform);
 		} 
 		messageShowObj.GetComponent <messageShow>().showMessage(tatil, message);
 	}
@@ -522,7 +522,7 @@ public class GameManager : MonoBehaviour
 			talkPanelOBJ = null;
 		}
 
-		talkPanelOBJ = PanelManager.GetInstance ().LoadOther ("Prefabs/public/talkPanel", GameObject.Find ("Canvas_scene/PanelRoot").transform) as GameObject;
+		talkPanelOBJ = PanelManager.GetInstance ().LoadOther ("Prefabs/public/talkPanel", GameObject.Find ("Canvas_scene/PanelRoot").transform);
 		talkPanelOBJ.GetComponent <readMessagePanel>().showTalk(id,CB);
 	}
 	/// <summary>

@@ -106,9 +106,7 @@ public class gameSceneManager : MonoBehaviour
     public GameObject showPanel(string panelName)
     {
 
-        GameObject go = (GameObject)PanelManager.GetInstance().Load("game" + GameManager.cur_level + "/scene/", panelName);
-
-        return go;
+        return PanelManager.GetInstance().Load("game" + GameManager.cur_level + "/scene/", panelName);
     }
 
     public void lastPanel(bool dele = false)

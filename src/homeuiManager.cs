@@ -444,7 +444,7 @@ public class HomeuiManager : MonoBehaviour {
             {
                 // A panel is loaded only when none is held or the held one is inactive. Otherwise
                 // the open one is reused and shown again.
-                zhiOBJ = PanelManager.GetInstance().Load(string.Empty, "Event_zhi") as GameObject;
+                zhiOBJ = PanelManager.GetInstance().Load(string.Empty, "Event_zhi");
             }
             zhiOBJ.SendMessage("show");
         }

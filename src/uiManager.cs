@@ -430,7 +430,7 @@ public class uiManager : MonoBehaviour
         }
         // A copy is animated so the object in the world stays untouched. Reparenting with
         // worldPositionStays set to true keeps it where it is on screen when the flight starts.
-        GameObject newItem = (GameObject)GameObject.Instantiate(item.gameObject, item.position,
+        GameObject newItem = GameObject.Instantiate(item.gameObject, item.position,
                                              item.rotation, item.parent);
         item = newItem.transform;
         item.SetParent(this.transform, true);
@@ -478,7 +478,7 @@ public class uiManager : MonoBehaviour
             closePanel(zhiOBJ);
             if (zhiOBJ == null || !zhiOBJ.gameObject.activeSelf)
             {
-                zhiOBJ = (GameObject)PanelManager.GetInstance().Load(string.Empty, "Event_zhi");
+                zhiOBJ = PanelManager.GetInstance().Load(string.Empty, "Event_zhi");
             }
             // "show" is sent every time, including when the panel is already open.
             zhiOBJ.SendMessage("show");
