@@ -47,7 +47,6 @@ public class adShowPanel : MonoBehaviour {
 		if (canC > 8640) {
 			PlayerPrefs.SetInt ("LookCount",0);
 		}
-		int countV = PlayerPrefs.GetInt ("LookCount",0);
 		lookVedioText.text =VideoText1();
 		lookVedioByDownloadText.text=VideoText2();
 
@@ -80,11 +79,7 @@ public class adShowPanel : MonoBehaviour {
 
 	private string getTimeC(){
 		
-		DateTime startTime = System.TimeZone.CurrentTimeZone.ToLocalTime (new System.DateTime (1970, 1, 1, 0, 0, 0, 0));   //当前时区
-
 		DateTime currentTime = DateTime.Now;
-		long absTime = (long)Math.Round((currentTime-startTime).TotalMilliseconds, MidpointRounding.AwayFromZero);    // 相差毫秒数
-
 
 		return ConvertDateTimeInt(currentTime).ToString();
 	}

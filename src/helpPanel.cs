@@ -90,8 +90,7 @@ public class helpPanel : MonoBehaviour {
 			
 			// Moving forward may charge gold or open the store; the page only advances when
 			// showPage succeeds.
-			bool flag = showPage(cur_page+1);
-			if (flag) { 
+			if (showPage(cur_page+1)) { 
 			cur_page++;
 			PlayerPrefs.SetInt("new_showPage"+GameManager.cur_level,cur_page);
 			lastBtn.gameObject.SetActive(true);

@@ -39,7 +39,6 @@ public class homePanel : MonoBehaviour
         // A nonzero pass-over flag is cleared to 0 each time the menu starts.
         if (GameManager.GetInstance().GetIsPassOver()!=0)
         {//全部关卡通关
-            int num = PlayerPrefs.GetInt("curLevel", 1);
             PlayerPrefs.SetInt("IsPassOver",0);
         }
         ad_script.GetInstance().RequestInter();

@@ -260,7 +260,6 @@ public class move_fk : baseGuizi
         int length = array.Count;
         List<int> randomIndex = new List<int>();
         System.Collections.ArrayList temp = new System.Collections.ArrayList();
-        int index = 0;
         // A fresh Random per call, seeded from the clock, so two calls very close in time can give
         // the same order.
         System.Random rand = new System.Random();
@@ -273,7 +272,6 @@ public class move_fk : baseGuizi
             {
                 randomIndex.Add(randomValue);
                 temp.Add(array[randomValue]);
-                index++;
             }
         }
         return temp;

@@ -39,13 +39,9 @@ public class shopPanel : MonoBehaviour {
 
 
 
-        string appl1 = string.Empty;
-        string appl2 = string.Empty;
-        string appl3 = string.Empty;
-
-        priceText1.text = appl1;
-        priceText2.text = appl2;
-        priceText3.text = appl3;
+        priceText1.text = string.Empty;
+        priceText2.text = string.Empty;
+        priceText3.text = string.Empty;
 
 
 
@@ -59,7 +55,6 @@ public class shopPanel : MonoBehaviour {
         if (isClick) {
             return;
         }
-        Transform tr = go.transform;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon"); ;
         
         isClick = true;
