@@ -53,7 +53,7 @@ public class GameTIshi: MonoBehaviour
             return string.Empty; 
         }
 
-        return langhuageDire[nowContury][string.Empty+gameID]; ;
+        return langhuageDire[nowContury][string.Empty+gameID];
     }
 
     //langhuageDire存放语言表每个游戏的提示

@@ -92,7 +92,7 @@ public class putItem_op_more : baseGuizi
                     onOpen();
                     // Set after opening so that every later click returns at the top and the box
                     // cannot be used twice.
-                    isOver = true; ;
+                    isOver = true;
                     return;
                 }
             }

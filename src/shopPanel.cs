@@ -55,7 +55,7 @@ public class shopPanel : MonoBehaviour {
         if (isClick) {
             return;
         }
-        audioManager.GetInstance().PlaySoundEffect("music/btnCommon"); ;
+        audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         
         isClick = true;
         root.DOScale(new Vector3(0, 0, 0), 0.4f).SetEase(Ease.InOutBack).OnKill(() => { Destroy(gameObject); });

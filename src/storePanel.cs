@@ -55,7 +55,7 @@ public class storePanel : MonoBehaviour {
             return;
         }
         Transform tr = go.transform;
-        audioManager.GetInstance().PlaySoundEffect("music/btnCommon"); ;
+        audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         isClick = true;
         if (tr == btn1) {
             GameManager.GetInstance().buyHelp();

@@ -151,7 +151,7 @@ public class uiManager : MonoBehaviour
         {
             // Active here means the inventory is open, so this slides it closed. heid1 deactivates
             // it and swaps the two bag buttons back only after the tween ends.
-            itemRootShow.DOLocalMoveX(655, 0.5f).OnKill(heid1); ;
+            itemRootShow.DOLocalMoveX(655, 0.5f).OnKill(heid1);
             huiquBtn.gameObject.SetActive(false);
         }
         else
