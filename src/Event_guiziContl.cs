@@ -66,8 +66,8 @@ public class Event_guiziContl : MonoBehaviour {
         for (int i = 0; i < root.childCount; i++) {
             baseGuizi gui = root.GetChild(i).GetComponent<baseGuizi>();
             if (gui != null && gui.saveOpenInfoKey != string.Empty) {
-                bool flag = GameInfoDataManager.GetInstance().GetOPState(gui.saveOpenInfoKey, gui.DefaultValue);
-                if (flag) {
+                bool isOpen = GameInfoDataManager.GetInstance().GetOPState(gui.saveOpenInfoKey, gui.DefaultValue);
+                if (isOpen) {
                     root.GetChild(i).gameObject.SetActive(true);
                 } else {
                     root.GetChild(i).gameObject.SetActive(false);

@@ -303,11 +303,11 @@ public class GameManager : MonoBehaviour
 			// A hint costs 5 coins. Once Tips1_ is set, the recursive call finds the hint unlocked
 			// and opens the panel, so it stops after one more pass.
 			if (getGoldCount () >= 5) {
-				int ccc = getGoldCount () - 5;
-				PlayerPrefs.SetInt ("goldCount", ccc);
+				int curgold = getGoldCount () - 5;
+				PlayerPrefs.SetInt ("goldCount", curgold);
 				// addGold only refreshes the label and closes the waiting panel; the amount passed
 				// in is not used.
-				addGold (ccc);
+				addGold (curgold);
 				PlayerPrefs.SetInt ("Tips1_" + cur_level, 1);
 				reqHelp ();
 			} else {
@@ -325,9 +325,9 @@ public class GameManager : MonoBehaviour
 			} 
 		} else {
 			if (getGoldCount () >= 5) {
-				int ccc = getGoldCount () - 5;
-				PlayerPrefs.SetInt ("goldCount", ccc);
-				addGold (ccc);
+				int curgold = getGoldCount () - 5;
+				PlayerPrefs.SetInt ("goldCount", curgold);
+				addGold (curgold);
 				PlayerPrefs.SetInt ("Tips1_" + cur_level, 1);
 				reqHelp ();
 			} else {
@@ -470,14 +470,14 @@ public class GameManager : MonoBehaviour
 	/// <summary>
 	/// Shows the message.
 	/// </summary>
-	/// <param name="tatil">Tatil.</param>
+	/// <param name="title">Title.</param>
 	/// <param name="message">Message.</param>
-	public void showMessage(string tatil, string message)
+	public void showMessage(string title, string message)
 	{
 		if (messageShowObj == null) {
 			messageShowObj = PanelManager.GetInstance ().LoadOther ("Prefabs/public/messageBox", GameObject.Find ("Canvas_ui/Root").transform);
 		} 
-		messageShowObj.GetComponent <messageShow>().showMessage(tatil, message);
+		messageShowObj.GetComponent <messageShow>().showMessage(title, message);
 	}
 	/// <summary>
 	/// Sets the pass level.

@@ -25,14 +25,14 @@ public class GameTIshi: MonoBehaviour
     {
         string nowContury = string.Empty;
 
-        SystemLanguage l = Application.systemLanguage;
-        if (l==SystemLanguage.Chinese ||
-            l==SystemLanguage.ChineseSimplified ||
-            l==SystemLanguage.ChineseTraditional)
+        SystemLanguage language = Application.systemLanguage;
+        if (language==SystemLanguage.Chinese ||
+            language==SystemLanguage.ChineseSimplified ||
+            language==SystemLanguage.ChineseTraditional)
         {
             nowContury = "中国";
         }
-        else if (l==SystemLanguage.Japanese)
+        else if (language==SystemLanguage.Japanese)
         {
             nowContury = "日本";
         }
@@ -86,33 +86,33 @@ public class GameTIshi: MonoBehaviour
         if (worksheetNodeList != null)
         {
             // Counts Row elements so the first one, the header row, can be skipped.
-            int clunm = 0;
+            int rowCount = 0;
             foreach (XmlNode node in worksheetNodeList)
             {
                 if (node.Name == "Row")
                 {
-                    clunm++;
-                    if (clunm == 1)
+                    rowCount++;
+                    if (rowCount == 1)
                         continue;
 
                     if (node.ChildNodes[0] != null && node.ChildNodes[0].ChildNodes[0] != null)
                     {
                         Dictionary<string, string> tipDict = new Dictionary<string, string>();
                         string gameID = node.ChildNodes[0].ChildNodes[0].InnerText;
-                        string danguo = string.Empty;
+                        string country = string.Empty;
 
                         string tip = string.Empty;
                         // With exactly three cells, country and tip are cells 1 and 2. With more,
                         // they are cells 2 and 3. With fewer, both stay empty.
                         if (node.ChildNodes.Count == 3)
                         {
-                            danguo = node.ChildNodes[1].ChildNodes[0].InnerText;
+                            country = node.ChildNodes[1].ChildNodes[0].InnerText;
                             tip = node.ChildNodes[2].ChildNodes[0].InnerText;
 
                         }                        
                         if (node.ChildNodes.Count > 3)
                         {
-                            danguo = node.ChildNodes[2].ChildNodes[0].InnerText;
+                            country = node.ChildNodes[2].ChildNodes[0].InnerText;
                             tip = node.ChildNodes[3].ChildNodes[0].InnerText;
                         }
                         tipDict.Add(gameID, tip);
@@ -125,19 +125,19 @@ public class GameTIshi: MonoBehaviour
                         
                         // The outer key here is the country cell and the inner key is the game ID.
                         // A later row with the same pair overwrites the earlier tip.
-                        if (!langhuageDire.ContainsKey(danguo))
+                        if (!langhuageDire.ContainsKey(country))
                         {
-                            langhuageDire.Add(danguo, tipDict);
+                            langhuageDire.Add(country, tipDict);
                         }
                         else
                         {
-                            if (!langhuageDire[danguo].ContainsKey(gameID))
+                            if (!langhuageDire[country].ContainsKey(gameID))
                             {
-                                langhuageDire[danguo].Add(gameID, tip);
+                                langhuageDire[country].Add(gameID, tip);
 
                             }else
                             {
-                                langhuageDire[danguo][gameID] = tip;
+                                langhuageDire[country][gameID] = tip;
                             }
                         }
                     }

@@ -160,8 +160,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	public bool noAds() {
 
 
-		int num = PlayerPrefs.GetInt ("ads", 0);
-		if (num == 0) {
+		int ads = PlayerPrefs.GetInt ("ads", 0);
+		if (ads == 0) {
 			return false;
 		} else {
 			return true;

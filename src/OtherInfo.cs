@@ -21,7 +21,7 @@ public class otherInfo : MonoBehaviour
     }
     public static string getInfo(int gameID)
     {
-        string ss = string.Empty;
+        string country = string.Empty;
         //当前设备关键字转换
         SystemLanguage curLanguage = Application.systemLanguage;
         if (curLanguage == SystemLanguage.Chinese ||
@@ -30,29 +30,29 @@ public class otherInfo : MonoBehaviour
         {
             // These keys have to match the country column in the sheet exactly. Every language
             // other than Chinese or Japanese uses "USA".
-            ss = "中国";
+            country = "中国";
         }
         else if (curLanguage == SystemLanguage.Japanese)
         {
-            ss = "日本";
+            country = "日本";
         }
         else
         {
-            ss = "USA";
+            country = "USA";
         }
 
         // newRead stores country first and id second, so the lookup goes in that order.
-        if (!langhuageDire.ContainsKey(ss))
+        if (!langhuageDire.ContainsKey(country))
         {
-            print("当前EXCEl里没有该国家提示，请添加Contury--" + ss);
+            print("当前EXCEl里没有该国家提示，请添加Contury--" + country);
             return string.Empty;
         }
-        if (!langhuageDire[ss].ContainsKey(string.Empty + gameID))
+        if (!langhuageDire[country].ContainsKey(string.Empty + gameID))
         {
             print("当前EXCEl里没有该游戏提示，请添加GameID--" + gameID);
             return string.Empty;
         }
-        return langhuageDire[ss][string.Empty + gameID];
+        return langhuageDire[country][string.Empty + gameID];
     }
     void newRead()
     {

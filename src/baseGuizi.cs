@@ -316,8 +316,8 @@ public class baseGuizi : MonoBehaviour
             // Target is activated before its own baseGuizi settings are read, so its open sound
             // and pop-in animation play as it appears.
             完成后要打开的OBJ.gameObject.SetActive(true);
-            string s = string.Empty;
-            string s2 = string.Empty;
+            string targetName = string.Empty;
+            string targetKey = string.Empty;
             if( 完成后要打开的OBJ.GetComponent<baseGuizi>() != null )
             {
                 if( 完成后要打开的OBJ.GetComponent<baseGuizi>().isCanClose )
@@ -330,8 +330,8 @@ public class baseGuizi : MonoBehaviour
                     完成后要打开的OBJ.transform.DOScale( 1, 0.5f ).SetEase( Ease.OutBack );
                 }
 
-                s = 完成后要打开的OBJ.GetComponent<baseGuizi>().GuiziName;
-                s2 = 完成后要打开的OBJ.GetComponent<baseGuizi>().saveOpenInfoKey;
+                targetName = 完成后要打开的OBJ.GetComponent<baseGuizi>().GuiziName;
+                targetKey = 完成后要打开的OBJ.GetComponent<baseGuizi>().saveOpenInfoKey;
                 if( 完成后要打开的OBJ.GetComponent<baseGuizi>().playAudio )
                 {
                     if( 完成后要打开的OBJ.GetComponent<baseGuizi>().openVoice == string.Empty )
@@ -347,17 +347,17 @@ public class baseGuizi : MonoBehaviour
 
             // Both keys are taken from the target's baseGuizi; a target without one only changes
             // active state and saves nothing.
-            if (s != string.Empty)
-                GameInfoDataManager.GetInstance().ChangeGuiZiState(s, true);
-            if(s2 != string.Empty )
-                GameInfoDataManager.GetInstance().ChangeOPState(s2, true);
+            if (targetName != string.Empty)
+                GameInfoDataManager.GetInstance().ChangeGuiZiState(targetName, true);
+            if(targetKey != string.Empty )
+                GameInfoDataManager.GetInstance().ChangeOPState(targetKey, true);
         }
         //---------------------------------需要打开的物体
         if (完成后要打开的OBJ2 != null)
         {
             完成后要打开的OBJ2.gameObject.SetActive(true);
-            string s = string.Empty;
-            string s2 = string.Empty;
+            string targetName = string.Empty;
+            string targetKey = string.Empty;
             if( 完成后要打开的OBJ2.GetComponent<baseGuizi>() != null )
             {
                 if( 完成后要打开的OBJ2.GetComponent<baseGuizi>().isCanClose )
@@ -368,8 +368,8 @@ public class baseGuizi : MonoBehaviour
                     完成后要打开的OBJ2.transform.DOScale( 1, 0.5f ).SetEase( Ease.OutBack );
                 }
 
-                s = 完成后要打开的OBJ2.GetComponent<baseGuizi>().GuiziName;
-                s2 = 完成后要打开的OBJ2.GetComponent<baseGuizi>().saveOpenInfoKey;
+                targetName = 完成后要打开的OBJ2.GetComponent<baseGuizi>().GuiziName;
+                targetKey = 完成后要打开的OBJ2.GetComponent<baseGuizi>().saveOpenInfoKey;
                 if( 完成后要打开的OBJ2.GetComponent<baseGuizi>().playAudio )
                 {
                     if( 完成后要打开的OBJ2.GetComponent<baseGuizi>().openVoice == string.Empty )
@@ -383,45 +383,45 @@ public class baseGuizi : MonoBehaviour
                 }
             }
 
-            if (s != string.Empty)
-                GameInfoDataManager.GetInstance().ChangeGuiZiState(s, true);
-            if (s2 != string.Empty)
-                GameInfoDataManager.GetInstance().ChangeOPState(s2, true);
+            if (targetName != string.Empty)
+                GameInfoDataManager.GetInstance().ChangeGuiZiState(targetName, true);
+            if (targetKey != string.Empty)
+                GameInfoDataManager.GetInstance().ChangeOPState(targetKey, true);
         }
         //---------------------------------需要关闭的物体
         if (完成后要关闭的OBJ != null)
         {
             // Hiding mirrors the open branch but saves false and plays no sound or animation.
             完成后要关闭的OBJ.gameObject.SetActive(false);
-            string s = string.Empty;
-            string s2 = string.Empty;
+            string targetName = string.Empty;
+            string targetKey = string.Empty;
             if( 完成后要关闭的OBJ.GetComponent<baseGuizi>() != null )
             {
-                s = 完成后要关闭的OBJ.GetComponent<baseGuizi>().GuiziName;
-                s2 = 完成后要关闭的OBJ.GetComponent<baseGuizi>().saveOpenInfoKey;
+                targetName = 完成后要关闭的OBJ.GetComponent<baseGuizi>().GuiziName;
+                targetKey = 完成后要关闭的OBJ.GetComponent<baseGuizi>().saveOpenInfoKey;
             }
 
-            if (s != string.Empty)
-                GameInfoDataManager.GetInstance().ChangeGuiZiState(s, false);
-            if( s2 != string.Empty )
-                GameInfoDataManager.GetInstance().ChangeOPState(s2, false);
+            if (targetName != string.Empty)
+                GameInfoDataManager.GetInstance().ChangeGuiZiState(targetName, false);
+            if( targetKey != string.Empty )
+                GameInfoDataManager.GetInstance().ChangeOPState(targetKey, false);
         }
         //---------------------------------需要关闭的物体
         if (完成后要关闭的OBJ2 != null)
         {
             完成后要关闭的OBJ2.gameObject.SetActive(false);
-            string s = string.Empty;
-            string s2 = string.Empty;
+            string targetName = string.Empty;
+            string targetKey = string.Empty;
             if (完成后要关闭的OBJ2.GetComponent<baseGuizi>() != null)
             {
-                s = 完成后要关闭的OBJ2.GetComponent<baseGuizi>().GuiziName;
-                s2 = 完成后要关闭的OBJ2.GetComponent<baseGuizi>().saveOpenInfoKey;
+                targetName = 完成后要关闭的OBJ2.GetComponent<baseGuizi>().GuiziName;
+                targetKey = 完成后要关闭的OBJ2.GetComponent<baseGuizi>().saveOpenInfoKey;
             }
 
-            if (s != string.Empty)
-                GameInfoDataManager.GetInstance().ChangeGuiZiState(s, false);
-            if (s2 != string.Empty)
-                GameInfoDataManager.GetInstance().ChangeOPState(s2, false);
+            if (targetName != string.Empty)
+                GameInfoDataManager.GetInstance().ChangeGuiZiState(targetName, false);
+            if (targetKey != string.Empty)
+                GameInfoDataManager.GetInstance().ChangeOPState(targetKey, false);
         }
         if( 完成后是否隐藏自己 )
         {
@@ -558,18 +558,18 @@ public class baseGuizi : MonoBehaviour
 	{
         if (this.transform == null)
             return;
-        guiziContl tr = this.transform.parent.parent.GetComponent<guiziContl>();
-        if( tr != null )
+        guiziContl contl = this.transform.parent.parent.GetComponent<guiziContl>();
+        if( contl != null )
         {
-            Transform tr2 = this.transform.parent.parent.Find( "return" );
-            tr.Click( tr2 );
+            Transform returnBtn = this.transform.parent.parent.Find( "return" );
+            contl.Click( returnBtn );
         }else
         {
-            Event_guiziContl tr2 = this.transform.parent.parent.GetComponent<Event_guiziContl>();
-            if( tr2 != null )
+            Event_guiziContl eventContl = this.transform.parent.parent.GetComponent<Event_guiziContl>();
+            if( eventContl != null )
             {
-                Transform tr3 = this.transform.parent.parent.Find( "return" );
-                tr2.Click(tr3);
+                Transform returnBtn = this.transform.parent.parent.Find( "return" );
+                eventContl.Click(returnBtn);
             }
         }
 	}

@@ -24,13 +24,13 @@ public class change_color_g5 : baseGuizi {
             st = Answerstr.Split(',');
 
 	}
-    public void Click1( GameObject tr )
+    public void Click1( GameObject go )
     {
         if( isPass )
             return;
 
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-        changeState(tr.name);
+        changeState(go.name);
         check();
     }
     void changeState( string str )

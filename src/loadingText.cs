@@ -5,12 +5,12 @@ using UnityEngine.UI;
 public class loadingText : MonoBehaviour
 {
 
-    private Text tt;
+    private Text dotsText;
 
     // Use this for initialization
     void Start()
     {
-        tt = this.transform.GetComponent<Text>();
+        dotsText = this.transform.GetComponent<Text>();
         over();
     }
 
@@ -24,8 +24,8 @@ public class loadingText : MonoBehaviour
         {
             return;
         }
-        tt.text = string.Empty;
-        tt.DOText(".....", 1f).OnKill(over);
+        dotsText.text = string.Empty;
+        dotsText.DOText(".....", 1f).OnKill(over);
     }
 
     // Update is called once per frame

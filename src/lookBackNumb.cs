@@ -21,13 +21,13 @@ public class lookBackNumb : baseGuizi
     /// Only one tile shows its back at a time: the previous one turns back to 0 while the new one
     /// turns 90 degrees on Y.
     /// </summary>
-    public void Click1(GameObject tr)
+    public void Click1(GameObject go)
     {
         if (!canClick)
         {
             return;
         }
-        if (laseChangeItem != null && (laseChangeItem.name == tr.name))
+        if (laseChangeItem != null && (laseChangeItem.name == go.name))
         {
             return;
         }
@@ -39,7 +39,7 @@ public class lookBackNumb : baseGuizi
             laseChangeItem.DOLocalRotate(new Vector3(0, 0, 0), 0.3f);
         }
         // The clicked object's name must match a child of "item".
-        laseChangeItem = itemRoot.Find(tr.name);
+        laseChangeItem = itemRoot.Find(go.name);
         laseChangeItem.DOLocalRotate(new Vector3(0, 90, 0), 0.3f).OnKill(() => { canClick = true; });
     }
    

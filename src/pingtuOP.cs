@@ -170,11 +170,11 @@ public class pingtuOP : baseGuizi
 		{
 			// Tile object names double as indexes, so tiles must be named "1".."16"; int.Parse
 			// throws on any other name.
-			int goNumb = GetNumb(int.Parse(seleOBJ.name));
+			int seleNumb = GetNumb(int.Parse(seleOBJ.name));
 			int ownNumb = GetNumb(int.Parse(go.name));
 			// Both numbers are read before either write, so the swap does not lose a value.
 			SetNumb(seleOBJ, ownNumb);
-			SetNumb(go, goNumb);
+			SetNumb(go, seleNumb);
 			// Redraw both tiles so each shows only the picture for its new number.
 			initBtnNumb(go);
 			initBtnNumb(seleOBJ);

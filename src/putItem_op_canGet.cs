@@ -125,7 +125,7 @@ public class putItem_op_canGet : baseGuizi {
     /// <summary>
     /// Returns the first active child, or null when none is shown.
     /// </summary>
-    Transform GetItemName(Transform tr) {
+    Transform GetShownItem(Transform tr) {
         for (int i = 0; i < tr.childCount ; i++)
         {
             if (tr.GetChild(i).gameObject.activeSelf)
@@ -139,15 +139,15 @@ public class putItem_op_canGet : baseGuizi {
         // rather than placing one.
         if (node.gameObject.activeSelf)//取出道具
         {
-            Transform node2 = GetItemName(node);
-            if (node2 == null)
+            Transform shownItem = GetShownItem(node);
+            if (shownItem == null)
             {
                 print("拾取道具为空！！！");
                 return;
             }
-            gameSceneManager.instance.getItem(node2, node2.name, false);
-            GameInfoDataManager.GetInstance().ChangePutItemState(node2.name, false);
-            node2.gameObject.SetActive(false);
+            gameSceneManager.instance.getItem(shownItem, shownItem.name, false);
+            GameInfoDataManager.GetInstance().ChangePutItemState(shownItem.name, false);
+            shownItem.gameObject.SetActive(false);
             node.gameObject.SetActive(false);
         }
         else {
@@ -223,22 +223,22 @@ public class putItem_op_canGet : baseGuizi {
     /// </summary>
     bool checkIsOk()
     {
-        string sss = string.Empty;
+        string shownNames = string.Empty;
         for (int i = 0; i < itemRoot.childCount; i++)
         {
             if (!itemRoot.GetChild(i).gameObject.activeSelf)
                 return false;
-            // Every slot is active by this point, but GetItemName returns null if none of its
+            // Every slot is active by this point, but GetShownItem returns null if none of its
             // children is shown, and .name then throws.
-            if (sss == string.Empty)
+            if (shownNames == string.Empty)
             {
-                sss = GetItemName(itemRoot.GetChild(i)).name;
+                shownNames = GetShownItem(itemRoot.GetChild(i)).name;
             }
             else {
-                sss = sss + "," + GetItemName(itemRoot.GetChild(i)).name;
+                shownNames = shownNames + "," + GetShownItem(itemRoot.GetChild(i)).name;
             }
         }
-        if (sss != useItems)
+        if (shownNames != useItems)
         {
             return false;
         }

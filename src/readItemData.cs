@@ -99,8 +99,8 @@ public class readItemData : MonoBehaviour
                         // For duplicate IDs the first row is kept.
                         if (!langhuageDire.ContainsKey(id))
                         {
-                            string[] ss = { cn, us, jp };
-                            langhuageDire.Add(id, ss);
+                            string[] texts = { cn, us, jp };
+                            langhuageDire.Add(id, texts);
                         }
                     }
 

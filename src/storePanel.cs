@@ -32,16 +32,16 @@ public class storePanel : MonoBehaviour {
         EventInterface.AddOnEvent(close_btn1.gameObject, this.gameObject, "onClick", "onClick");
 
 
-        string appl1 = string.Empty;
-        string appl2 = string.Empty;
+        string allLevelPrice = string.Empty;
+        string curLevelPrice = string.Empty;
 
         if (GameManager.storeInitOk) {
             PurchaseManager p = PurchaseManager.GetInstance();
-            appl1 = p.GetPrice("school_allwalkthrough");
-            appl2 = p.GetPrice("school_walkthrough2");
+            allLevelPrice = p.GetPrice("school_allwalkthrough");
+            curLevelPrice = p.GetPrice("school_walkthrough2");
         }
-        priceText1.text = appl2;
-        priceText2.text = appl1;
+        priceText1.text = curLevelPrice;
+        priceText2.text = allLevelPrice;
 
 
 
